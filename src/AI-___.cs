@@ -243,7 +243,7 @@ public class AI_坚果墙 : MonoBehaviour
             return false;
 
         //检测碰撞类型
-        if (data.判断_碰撞类型 != 单位_碰撞类型.陆地 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
             return false;
 
         //侧面检测

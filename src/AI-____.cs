@@ -305,7 +305,7 @@ public class AI_土豆地雷 : MonoBehaviour
             return false;
 
         //检测碰撞类型
-        if (data.判断_碰撞类型 != 单位_碰撞类型.陆地 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
             return false;
 
         //目标范围
@@ -346,7 +346,7 @@ public class AI_土豆地雷 : MonoBehaviour
             return false;
 
         //检测碰撞类型
-        if (data.判断_碰撞类型 != 单位_碰撞类型.陆地 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
             return false;
 
         //目标范围
@@ -376,7 +376,7 @@ public class AI_土豆地雷 : MonoBehaviour
             return false;
 
         //检测碰撞类型
-        if (data.判断_碰撞类型 != 单位_碰撞类型.陆地 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
             return false;
 
         //目标范围

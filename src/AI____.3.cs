@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Spine;
 using Spine.Unity;
@@ -153,7 +151,7 @@ public class AI_磁力菇 : MonoBehaviour
                             Data_主属性.动画_当前动画 = "xq_idle";
                         }
                     }
-                    if (Data_主属性.判断_当前目标 != null)
+                    else if (Data_主属性.判断_当前目标 != null)
                     {
                         Data_铁制品主属性 铁制品 = Data_主属性.判断_当前目标.GetComponent<Data_铁制品主属性>();
                         // The enemy is told to drop its metal item; the dropped copy is spawned at

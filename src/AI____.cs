@@ -342,10 +342,10 @@ public class AI_向日葵 : MonoBehaviour
                 // The sun spawns at three quarters of the plant's scaled height above its ground
                 // offset, then falls back to the plant's own y.
                 GameObject 阳光 = GameObject.Instantiate(物体_阳光,transform.position + new Vector3(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.75f * Data_主属性.属性_尺寸), Quaternion.identity);
-                Data_阳光 阳光数据 = 阳光.GetComponent<Data_阳光>();
+                Data_叶绿素 阳光数据 = 阳光.GetComponent<Data_叶绿素>();
                 // Every sun is worth 25 and is thrown up at speed 10 with a random horizontal
                 // drift between -4 and 4.
-                阳光数据.属性_阳光值 = 25;
+                阳光数据.属性_叶绿素值 = 25;
                 阳光数据.速度_Y速度 = 10;
                 阳光数据.速度_X速度 = UnityEngine.Random.Range(-4f, 4f);
                 阳光数据.位置_Y落点 = transform.position.y;

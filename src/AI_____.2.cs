@@ -347,10 +347,9 @@ public class AI_养鸽僵尸 : MonoBehaviour
         }
         // 目标
         if (Data_主属性.判断_当前目标 != null) {
-            // A candidate is refused when it is strictly closer than the current target. A later
-            // scan then writes the current target back, so the target only changes when the
-            // current one stops qualifying.
-            if (data != Data_主属性.判断_当前目标 && Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 < Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸) {
+            // A candidate is refused unless it is strictly closer than the current target, so a
+            // scan ends on the nearest unit in reach.
+            if (data != Data_主属性.判断_当前目标 && Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 >= Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸) {
                 return false;
             }
         }

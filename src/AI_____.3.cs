@@ -1,11 +1,8 @@
 using Spine.Unity;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Internal;
 using UnityEngine.Rendering;
 using Spine;
-using UnityEngine.U2D;
-using Unity.Collections;
 
 public class AI_小鬼僵尸 : MonoBehaviour
 {
@@ -303,7 +300,7 @@ public class AI_小鬼僵尸 : MonoBehaviour
     }
     public void 更新_目标集判断()
     {
-        if (Data_主属性.判断_行 != 单位_行.无)
+        if (Data_主属性.判断_行 != 0)
         {
             List<Data_单位主属性> 集合_单位 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
             for (int i = 0; i < 集合_单位.Count; i += 1)

@@ -355,7 +355,7 @@ public class AI_寒冰豌豆 : MonoBehaviour
             return false;
         }
 
-        if (data.判断_碰撞类型 != 单位_碰撞类型.群体 &&
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 &&
             data.判断_碰撞类型 != 单位_碰撞类型.低空)
         {
             return false;

@@ -74,7 +74,7 @@ public class AI_拳击白菜 : MonoBehaviour
     {
         float SpeedTemp = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 
-        if (Data_主属性.动画_当前动画 == "walk" || Data_主属性.动画_当前动画 == "idle" || Data_主属性.动画_当前动画 == "attack")
+        if (Data_主属性.动画_当前动画 == "walk" || Data_主属性.动画_当前动画 == "idle")
         {
             Data_主属性.移动_当前方向 = Data_主属性.移动_前进方向;
         }
@@ -149,7 +149,7 @@ public class AI_拳击白菜 : MonoBehaviour
 
             Data_主属性.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
         }
-        Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, Data_主属性.移动_高度);
+        Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, Data_主属性.判断_高度);
 
         if (Data_主属性.状态_晕厥 > 0)
         {
@@ -230,7 +230,7 @@ public class AI_拳击白菜 : MonoBehaviour
 
     public void 更新_目标集判断()
     {
-        if (Data_主属性.判断_行 != 行.空)
+        if (Data_主属性.判断_行 != 0)
         {
             // The target is overwritten by each candidate that beats the current one on edge
             // distance, so after the loop it holds the nearest.
@@ -446,7 +446,7 @@ public class AI_拳击白菜 : MonoBehaviour
                 Data_主属性.动画_播放动画 = "";
                 Data_主属性.动画_当前动画 = "hit";
 
-                Data_主属性.移动_当前方向 = 前进方向;
+                if (Data_主属性.抗性_生命值 > 0) { Data_主属性.移动_当前方向 = -前进方向; }
             }
         }
         if (力度 > Data_主属性.抗性_力度 * 2f)

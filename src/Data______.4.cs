@@ -54,6 +54,7 @@ public class Data_子弹主属性 : MonoBehaviour
     /*-- 状态 --*/
     [Header("状态")]
     public bool 状态_命中;
+    private bool 状态_投掷;
 
     private void Awake()
     {
@@ -75,7 +76,56 @@ public class Data_子弹主属性 : MonoBehaviour
 
     void Update()
     {
-        
+        float 临时值 = Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        // A bullet thrown with upward speed is lobbed for its whole flight, even once that speed
+        // has turned negative.
+        if (移动_Y速度 > 0) { 状态_投掷 = true; }
+
+        if (状态_投掷)
+        {
+            // A crumb heads for its landing point and stops there; a kernel keeps its direction.
+            // With height h and upward speed 25 - h, the arc lands after 1 / 速度倍率 seconds.
+            if (移动_目标点 != Vector2.zero) { transform.position = Vector3.MoveTowards(transform.position, 移动_目标点, 移动_移动速度 * 临时值); }
+            else { transform.Translate(移动_移动方向 * 移动_移动速度 * 临时值, Space.World); }
+            判断_高度 += 移动_Y速度 * 临时值 * 移动_速度倍率;
+            移动_Y速度 -= 50 * 临时值 * 移动_速度倍率;
+            if (判断_高度 <= 0)
+            {
+                if (判断_当前目标 != null && 判断_当前目标集.Contains(判断_当前目标)) { 事件_命中(判断_当前目标, 伤害_弹药类型.投掷); }
+                Destroy(gameObject);
+            }
+            return;
+        }
+
+        transform.Translate(移动_移动方向 * 移动_移动速度 * 临时值, Space.World);
+        更新_碰撞箱更新();
+        // The box reaches back to the start, so the valid enemy nearest the start is the one met
+        // first. Each enemy is hit once.
+        Data_单位主属性 目标 = null;
+        foreach (Data_单位主属性 data in 判断_当前目标集)
+        {
+            if (data == null || data.抗性_生命值 <= 0 || data.判断_阵营 == 判断_阵营 || data.判断_行 != 判断_行) { continue; }
+            if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_子弹) { continue; }
+            if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空) { continue; }
+            if (目标 == null || Mathf.Abs(data.transform.position.x - 碰撞_碰撞箱上位置) < Mathf.Abs(目标.transform.position.x - 碰撞_碰撞箱上位置)) { 目标 = data; }
+        }
+        if (目标 != null)
+        {
+            事件_命中(目标, 伤害_弹药类型.直接);
+            判断_当前目标集.Remove(目标);
+            抗性_生命值 -= 1;
+            if (抗性_生命值 <= 0) { Destroy(gameObject); }
+        }
+    }
+
+    /*-- 命中 --*/
+    private void 事件_命中(Data_单位主属性 目标, 伤害_弹药类型 弹药)
+    {
+        输出.输出_伤害(目标.gameObject, gameObject, 攻击_伤害, 攻击_力度, 攻击_击退, 移动_前进方向, 伤害_属性类型.物理, 弹药, 攻击_破甲比例, 攻击_防具穿透);
+        SendMessage("事件响应_命中", 目标, SendMessageOptions.DontRequireReceiver);
+        状态_命中 = true;
+        // The shooter earns experience for the damage its bullet deals.
+        if (判断_主人 != null) { 判断_主人.经验_经验值 += 攻击_伤害 * 判断_主人.经验_经验获取; }
     }
 
     /*-- 碰撞 更新 --*/

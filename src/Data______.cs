@@ -5,7 +5,6 @@ using DragonBones;
 using Spine;
 using Spine.Unity;
 using AnimationState = Spine.AnimationState;
-using UnityEngine.U2D;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,0 +1,69 @@
+// The host's part: the zombie prefabs with their inspector values, Spine clip data (the event
+// strings their scripts react to), limbs and death effects, as the Unity project would hold them.
+using UnityEngine;
+
+public static class Zombies
+{
+    /// <summary>The clips every walking zombie plays: body (track 0), wear (track 1), headgear (track 2).</summary>
+    static void 僵尸动画(Data_单位主属性 主)
+    {
+        主.Data_Ske.AddClip("idle0", 1f)
+            .AddClip("walk0", 2f).AddClip("walk1", 2f).AddClip("walk2", 2f)
+            .AddClip("attack0", 1f, (0.5f, "ATTACK"), (1f, "ATTACK_END"))
+            .AddClip("hit0", 0.3f, (0.3f, "HIT_END")).AddClip("bhit0", 0.5f, (0.5f, "HIT_END"))
+            .AddClip("yj0", 1f)
+            .AddClip("death0", 1.5f, (0.8f, "DEATH_SOUND"), (1.5f, "DEATH_END"))
+            .AddClip("hp1", 1f).AddClip("hp2", 1f)
+            .AddClip("lz1", 1f).AddClip("lz2", 1f).AddClip("lz3", 1f)
+            .AddClip("tt1", 1f).AddClip("tt2", 1f).AddClip("tt3", 1f)
+            .AddClip("null", 1f)
+            .AddBone("防具节点", 0.1f, 1.6f);
+    }
+
+    static Data_单位主属性 僵尸(string 名字, float 生命值)
+    {
+        var 主 = Prefabs.单位(名字, 2, 生命值);
+        主.抗性_生命值_尸体 = 生命值 / 3;
+        主.攻击_伤害 = 50;
+        主.攻击_力度 = 2;
+        主.攻击_击退 = 1;
+        主.攻击_范围 = 0.3f;
+        主.攻击_间隔上限 = 1;
+        主.攻击_破甲比例 = 1;
+        主.移动_移动速度 = 0.5f;
+        主.判断_身高 = 2;
+        僵尸动画(主);
+        return 主;
+    }
+
+    /// <summary>The plain zombie; 防具 "路障" (cone) or "铁桶" (bucket, with its metal item) gives its headgear.</summary>
+    public static GameObject 普通僵尸(string 防具 = "", float 防具生命值 = 0)
+    {
+        var 主 = 僵尸(防具 == "路障" ? "路障僵尸" : 防具 == "铁桶" ? "铁桶僵尸" : "普通僵尸", 270);
+        主.抗性_防具 = 防具;
+        主.抗性_防具_生命值 = 主.抗性_防具_生命值上限 = 防具生命值;
+        主.抗性_防具_头部保护 = 防具 != "";
+        var ai = 主.gameObject.AddComponent<AI_普通僵尸>();
+        ai.Data_主属性 = 主;
+        if (防具 == "铁桶")
+        {
+            主.判断_标签_铁制品 = true;
+            ai.Data_铁制品 = 主.gameObject.AddComponent<Data_铁制品主属性>();
+            ai.Data_铁制品.属性_铁制品位置 = "防具节点";
+        }
+        ai.图像_防具1 = Prefabs.图像(防具 + "1");
+        ai.图像_防具2 = Prefabs.图像(防具 + "2");
+        ai.图像_防具3 = Prefabs.图像(防具 + "3");
+        ai.物体_断肢_胳膊 = Prefabs.断肢("断肢_胳膊");
+        ai.物体_断肢_头部 = Prefabs.断肢("断肢_头部");
+        ai.物体_断肢_防具 = Prefabs.断肢("断肢_" + 防具);
+        ai.物体_灰烬死亡 = Prefabs.灰烬("灰烬死亡", 1.5f);
+        ai.物体_电击死亡 = Prefabs.灰烬("电击死亡", 1f);
+        ai.音效_攻击 = Prefabs.音效("僵尸_攻击");
+        ai.音效_断肢 = Prefabs.音效("僵尸_断肢");
+        ai.音效_防具 = Prefabs.音效("僵尸_防具");
+        ai.音效_倒地 = Prefabs.音效("僵尸_倒地");
+        ai.音效_电击死亡 = Prefabs.音效("僵尸_电击死亡");
+        return 主.gameObject;
+    }
+}
