@@ -18,7 +18,7 @@ public static partial class Level
     static partial void 安排_植物();
     static partial void 安排_僵尸();
 
-    public const float 时长 = 60;
+    public const float 时长 = 120;
 
     public static void Play()
     {
