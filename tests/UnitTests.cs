@@ -86,4 +86,53 @@ public class UnitTests
         输出.输出_治疗(僵尸.gameObject, null, 50);
         Assert.Equal(270, 僵尸.抗性_生命值);
     }
+
+    [Fact]
+    public void 状态每帧由基础值重建_效果按顺序叠加()
+    {
+        Scene.Build();
+        var 单位 = 放置(Plants.豌豆射手(), 3, 2);
+        单位.抗性_护甲 = 40;
+        单位.装备_坚果壳 = true;
+        单位.状态_中毒_除草剂 = 单位.状态_深度冰冻 = 0.5f;
+        单位.状态_巨人狂暴 = 单位.状态_冰冻 = 0.5f;
+        Engine.Step();
+
+        // Gear +20, herbicide halves, deep freeze takes 25: (40 + 20) * 0.5 - 25.
+        Assert.Equal(5, 单位.状态_护甲, 3);
+        // Rage +2 before freeze ×0.6.
+        Assert.Equal(1.8f, 单位.状态_全局动画, 3);
+
+        单位.状态_Buff_玉米投手黄油 = 0.5f;
+        Engine.Step();
+        Assert.Equal(0, 单位.状态_全局动画);
+
+        // Once the effects run out, nothing piles up: the values are the base ones again.
+        Engine.Run(1);
+        Assert.Equal(60, 单位.状态_护甲);
+        Assert.Equal(1, 单位.状态_全局动画);
+    }
+
+    [Fact]
+    public void 毒素流血每秒一跳_水壶每秒治疗_伤害文字显示并消失()
+    {
+        Scene.Build();
+        var 单位 = 放置(Plants.豌豆射手(), 3, 2);
+        单位.抗性_伤害_毒素 = 0.5f;
+        单位.状态_中毒_除草剂 = 单位.状态_鬼针草流血 = 1.5f;
+        Engine.Run(1.1f);
+        // Herbicide 20 × 0.5 and bleed 10, once in the second.
+        Assert.Equal(280, 单位.抗性_生命值);
+        Assert.Contains(Engine.SceneRoots, o => o.name == "Obj_伤害文字(Clone)" && o.GetComponent<UnityEngine.UI.Text>().text == "10");
+
+        单位.状态_中毒_除草剂 = 单位.状态_鬼针草流血 = 0;
+        单位.状态_水壶 = 10;
+        Engine.Run(1.1f);
+        Assert.Equal(295, 单位.抗性_生命值);
+        Engine.Run(1.1f);
+        Assert.Equal(300, 单位.抗性_生命值);
+        Engine.Run(1.2f);
+        Assert.DoesNotContain(Engine.SceneRoots, o => o.name == "Obj_伤害文字(Clone)");
+        Assert.Equal(0, Engine.ErrorCount);
+    }
 }
