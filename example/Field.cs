@@ -1,5 +1,5 @@
 // The host's part: the field's prefabs as the Unity project would hold them: the bullets of every
-// shooter (with their hit effects) and the 叶绿素 resource.
+// shooter (with their hit effects), the skill effects and the 叶绿素 resource.
 using UnityEngine;
 
 public static class Field
@@ -44,6 +44,16 @@ public static class Field
     public static GameObject 技能效果(string 名字)
     {
         var 物体 = Engine.Asset(名字);
+        物体.layer = Scene.层_技能;
+        物体.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+        物体.AddComponent<Data_技能主属性>().判断_阵营 = 1;
+        return 物体;
+    }
+
+    /// <summary>The 繁花轰击 skill: a skill effect that plays its clip once and goes (Data_效果动画主属性).</summary>
+    public static GameObject 繁花轰击()
+    {
+        var 物体 = Prefabs.效果("繁花轰击", "attack", 1f);
         物体.layer = Scene.层_技能;
         物体.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
         物体.AddComponent<Data_技能主属性>().判断_阵营 = 1;

@@ -60,10 +60,11 @@ public static class Prefabs
         return 主;
     }
 
-    /// <summary>A plant's card settings: a normal ground plant.</summary>
+    /// <summary>A plant: a normal ground plant, rooted (bites and blasts do not push it off its tile).</summary>
     public static Data_单位主属性 植物(string 名字, float 生命值)
     {
         var 主 = 单位(名字, 1, 生命值);
+        主.属性_无法击退 = true;
         主.种植_普通 = true;
         主.种植_地面 = true;
         主.经验_经验获取 = 1;

@@ -1,6 +1,7 @@
 // The host's part: what the Unity scene and the project settings would hold. Builds the managers,
-// the camera, the UI (叶绿素 counter, defeat screen, cards), five lanes with their nine columns and
-// 45 tiles, the defeat boundary, the layer collision matrix and the Resources assets.
+// the camera, the UI (叶绿素 counter with its translated label, defeat screen, cards), five lanes
+// with their nine columns and 45 tiles, the defeat boundary, the layer collision matrix and the
+// Resources assets.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,6 +18,8 @@ public static class Scene
 
     public static Manager_游戏管理器 游戏管理器;
     public static Manager_UI管理器 UI管理器;
+    /// <summary>The counter's label: "叶绿素", or its English text when the setting 设置_英语 is 1.</summary>
+    public static Text 叶绿素标题;
     public static Data_地图格子[,] 格子 = new Data_地图格子[行数 + 1, 列数 + 1];
 
     /// <summary>The ground y of lane 行 (1 at the top).</summary>
@@ -44,6 +47,9 @@ public static class Scene
         var 计数 = new GameObject("UI_叶绿素显示").AddComponent<Text>();
         计数.transform.position = new Vector3(120, 1000, 0);
         UI管理器.UI_叶绿素显示 = 计数;
+        叶绿素标题 = new GameObject("UI_叶绿素标题").AddComponent<Text>();
+        叶绿素标题.text = "叶绿素";
+        叶绿素标题.gameObject.AddComponent<Data_文字翻译>().翻译En = "Chlorophyll";
         var 失败界面 = new GameObject("UI_失败界面");
         失败界面.SetActive(false);
         UI管理器.UI_失败界面 = 失败界面.transform;

@@ -427,9 +427,9 @@ public class AI_玉米投手 : MonoBehaviour
                 {
                     float 偏移比例 = 0f;
                     // Leads the target by its current speed along its facing, plus a quarter of
-                    // its height. With direction ±1, speed 2 and height 4, the aim point is 3
-                    // units past the target's x.
-                    偏移比例 = Data_主属性.判断_当前目标.移动_当前方向 * ((Data_主属性.判断_当前目标.移动_当前速度 * 1f) * Data_主属性.判断_当前目标.移动_当前方向) + (Data_主属性.判断_当前目标.判断_高度 * 0.25f);
+                    // its height. With direction -1, speed 2 and height 4, the aim point is 1
+                    // unit before the target's x.
+                    偏移比例 = Data_主属性.判断_当前目标.移动_当前方向 * (Data_主属性.判断_当前目标.移动_当前速度 * 1f) + (Data_主属性.判断_当前目标.判断_高度 * 0.25f);
                     偏移 = Data_主属性.判断_当前目标.transform.position.x + 偏移比例;
                     float 随机比例 = Data_主属性.判断_当前目标.判断_身高;
                     data.判断_当前目标 = Data_主属性.判断_当前目标;

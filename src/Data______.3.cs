@@ -32,7 +32,7 @@ public class Data_断肢主属性 : MonoBehaviour
         // Lower Y draws in front. Example: y = 1.5 gives order -50.
         图像.GetComponent<SpriteRenderer>().sortingOrder = (int)(transform.position.y * -100) + 100;
         transform.Translate(new Vector2(X速度, 0) * 尺寸 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
-        图像.Translate(new Vector2(0, Y速度) * 尺寸 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
+        图像.Translate(new Vector2(0, Y速度) * 尺寸 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度, Space.World);
         图像.Rotate(new Vector3(0, 0, R速度) * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
         // Gravity of 16 units per second squared, scaled by game speed, while X and spin ease
         // toward zero in real time.
