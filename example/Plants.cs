@@ -3,7 +3,6 @@
 // own effects (explosions, lightning, the sleep effect).
 using UnityEngine;
 using Spine.Unity;
-using DragonBones;
 
 public static class Plants
 {
@@ -280,7 +279,7 @@ public static class Plants
     /// <summary>The boxing cabbage, a DragonBones armature (frame events by name): punches, finishes with an uppercut.</summary>
     public static GameObject 拳击白菜()
     {
-        var 主 = Prefabs.植物("拳击白菜", 400);
+        var 主 = Prefabs.植物("拳击白菜", 400, 龙骨: true);
         主.标签_绿叶 = true;
         主.攻击_伤害 = 40;
         主.攻击_力度 = 6;
@@ -288,13 +287,7 @@ public static class Plants
         主.攻击_范围 = 1.5f;
         主.攻击_间隔上限 = 1.2f;
         主.攻击_破甲比例 = 1;
-        // An armature, not a Spine skeleton: the shared unit shape's Spine child goes.
-        Object.Destroy(主.Data_Ske.gameObject);
-        主.Data_Ske = null;
-        var 骨架 = Prefabs.子物体(主.gameObject, "Armature");
-        骨架.AddComponent<UnityEngine.Rendering.SortingGroup>();
-        主.Data_Arm = 骨架.AddComponent<UnityArmatureComponent>()
-            .AddClip("redy0", 0.5f, 1, (0.5f, "REDY_END"))
+        主.Data_Arm.AddClip("redy0", 0.5f, 1, (0.5f, "REDY_END"))
             .AddClip("stand0", 1f, 0)
             .AddClip("attack0", 0.6f, 1, (0.3f, "ATTACK"), (0.6f, "ATTACK_END"))
             .AddClip("spell0", 0.8f, 1, (0.8f, "SPELL_END"))

@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.UI;
 using Spine.Unity;
+using DragonBones;
 
 public static class Prefabs
 {
@@ -33,9 +34,10 @@ public static class Prefabs
 
     /// <summary>
     /// A unit prefab: the root holds its lane box and Data_单位主属性, a "Spine" child the
-    /// skeleton, and a "格子判断" child the small box at its feet that tiles see.
+    /// skeleton (or an "Armature" child the DragonBones armature), and a "格子判断" child the small
+    /// box at its feet that tiles see.
     /// </summary>
-    public static Data_单位主属性 单位(string 名字, int 阵营, float 生命值)
+    public static Data_单位主属性 单位(string 名字, int 阵营, float 生命值, bool 龙骨 = false)
     {
         var 物体 = Engine.Asset(名字);
         物体.layer = 阵营 == 1 ? Scene.层_单位1 : Scene.层_单位2;
@@ -47,7 +49,13 @@ public static class Prefabs
         脚.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
 
         var 主 = 物体.AddComponent<Data_单位主属性>();
-        主.Data_Ske = 骨骼(物体);
+        if (龙骨)
+        {
+            var 骨架 = 子物体(物体, "Armature");
+            骨架.AddComponent<SortingGroup>();
+            主.Data_Arm = 骨架.AddComponent<UnityArmatureComponent>();
+        }
+        else 主.Data_Ske = 骨骼(物体);
         主.属性_名字 = 名字;
         主.判断_阵营 = 阵营;
         主.抗性_生命值 = 主.抗性_生命值_上限 = 生命值;
@@ -61,9 +69,9 @@ public static class Prefabs
     }
 
     /// <summary>A plant: a normal ground plant, rooted (bites and blasts do not push it off its tile).</summary>
-    public static Data_单位主属性 植物(string 名字, float 生命值)
+    public static Data_单位主属性 植物(string 名字, float 生命值, bool 龙骨 = false)
     {
-        var 主 = 单位(名字, 1, 生命值);
+        var 主 = 单位(名字, 1, 生命值, 龙骨);
         主.属性_无法击退 = true;
         主.种植_普通 = true;
         主.种植_地面 = true;
