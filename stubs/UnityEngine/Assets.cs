@@ -13,11 +13,8 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        /// <summary>The plain audio output: there is no sound device, so the clip is counted as played.</summary>
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => played++;
-
-        /// <summary>Clips played since the start (host-facing, not Unity).</summary>
-        public static int played;
+        /// <summary>The plain audio output: there is no sound device, so the clip is accepted and not heard.</summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
     }
 
     public class SpriteRenderer : Behaviour
@@ -29,8 +26,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5;
-        public int pixelWidth = 1920, pixelHeight = 1080;
+        internal float orthographicSize = 5;
+        internal int pixelWidth = 1920, pixelHeight = 1080;
 
         public static Camera main => Engine.objects.Where(o => o.tag == "MainCamera" && o.inScene && o.activeInHierarchy)
             .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
@@ -67,14 +64,12 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
-
         public static void LogError(object message)
         {
             Engine.ErrorCount++;
             Console.Error.WriteLine("[error] " + message);
         }
 
-        public static void LogException(Exception exception) => LogError(exception);
+        internal static void LogException(Exception exception) => LogError(exception);
     }
 }

@@ -38,12 +38,8 @@ namespace UnityEngine
         /// <summary>Destroys the object at the end of the frame (a GameObject with its children and components).</summary>
         public static void Destroy(Object obj) { if (!Dead(obj)) Engine.destroyQueue.Add(obj); }
 
-        public static T Instantiate<T>(T original) where T : Object => Clone(original, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Clone(original, parent, null);
+        /// <summary>Clones the original's hierarchy into the scene at the position; the clone wakes at once.</summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-            => Clone(original, null, (position, rotation));
-
-        static T Clone<T>(T original, Transform parent, (Vector3 position, Quaternion rotation)? place) where T : Object
         {
             if (Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original is Component c ? c.gameObject : (GameObject)(Object)original;
@@ -52,12 +48,8 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             foreach (var pair in map)
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
-            copy.transform.SetParent(parent, false);
-            if (place.HasValue)
-            {
-                copy.transform.position = place.Value.position;
-                copy.transform.rotation = place.Value.rotation;
-            }
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             copy.AwakeTree();
             return (T)map[original];
         }
@@ -124,8 +116,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool asset;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -137,7 +127,7 @@ namespace UnityEngine
         public GameObject gameObject => this;
 
         /// <summary>Active itself and all its parents.</summary>
-        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         /// <summary>Part of the scene: not a prefab or other asset, not destroyed.</summary>
         internal bool inScene => !destroyed && (transform.parent == null ? !asset : transform.parent.gameObject.inScene);
@@ -193,15 +183,13 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
     }
 
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public new string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
@@ -238,8 +226,5 @@ namespace UnityEngine
             if (repeatRate <= 0) throw new ArgumentException("InvokeRepeating: the repeat rate must be greater than 0.");
             Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, repeatRate));
         }
-
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.target == this);
-        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
     }
 }

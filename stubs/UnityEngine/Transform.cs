@@ -13,7 +13,7 @@ namespace UnityEngine
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
 
-        public Transform parent { get => parentTransform; set => SetParent(value); }
+        public Transform parent => parentTransform;
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {
@@ -31,7 +31,7 @@ namespace UnityEngine
             set => localAngle = value - (parent == null ? 0 : parent.angle);
         }
 
-        public Quaternion rotation { get => new Quaternion(angle); set => angle = value.angle; }
+        internal Quaternion rotation { get => new Quaternion(angle); set => angle = value.angle; }
 
         public Vector3 position
         {
