@@ -6,37 +6,6 @@ using Spine.Unity;
 
 public static class Plants
 {
-    public static GameObject 豌豆射手()
-    {
-        var 主 = Prefabs.植物("豌豆射手", 300);
-        主.标签_豌豆 = 主.标签_绿叶 = true;
-        主.攻击_伤害 = 20;
-        主.攻击_力度 = 2;
-        主.攻击_击退 = 1;
-        主.攻击_范围 = 20;
-        主.攻击_间隔上限 = 1.4f;
-        主.攻击_破甲比例 = 1;
-        主.Data_Ske.AddClip("redy0", 0.5f, (0.5f, "REDY_END"))
-            .AddClip("idle0", 1f, (1f, "IDLE_END"))
-            .AddClip("attack0", 0.6f, (0.3f, "ATTACK"), (0.6f, "ATTACK_END"))
-            .AddClip("cp0", 1f, (1f, "CP_END")).AddClip("cp1", 1f, (1f, "CP_END")).AddClip("cp2", 1f, (1f, "CP_END"))
-            .AddClip("xm0", 1f, (1f, "CP_END"))
-            .AddClip("hit0", 0.3f, (0.3f, "HIT_END")).AddClip("bhit0", 0.5f, (0.5f, "HIT_END"))
-            .AddClip("yj0", 1f)
-            .AddClip("death0", 0.8f, (0.8f, "DEATH_END"));
-        var ai = 主.gameObject.AddComponent<AI_豌豆射手>();
-        ai.Data_主属性 = 主;
-        ai.Data_等级 = Prefabs.子物体(主.gameObject, "等级", 0, 1.8f).AddComponent<SpriteRenderer>();
-        ai.图像_1级 = Prefabs.图像("等级1");
-        ai.图像_2级 = Prefabs.图像("等级2");
-        ai.图像_3级 = Prefabs.图像("等级3");
-        ai.图像_4级 = Prefabs.图像("等级4");
-        ai.物体_子弹 = Field.豌豆子弹();
-        ai.音效_攻击 = Prefabs.音效("豌豆射手_攻击");
-        ai.音效_升级 = Prefabs.音效("豌豆射手_升级");
-        return 主.gameObject;
-    }
-
     /// <summary>The clips most plants have: entry, idle, hit reactions, stun and death (track 0).</summary>
     static SkeletonAnimation 基本动画(Data_单位主属性 主) => 主.Data_Ske
         .AddClip("redy0", 0.5f, (0.5f, "REDY_END"))
@@ -45,28 +14,42 @@ public static class Plants
         .AddClip("yj0", 1f)
         .AddClip("death0", 0.8f, (0.8f, "DEATH_END"));
 
+    /// <summary>The level display of the pea shooters: the sprite over the head and the four level images.</summary>
+    static (SpriteRenderer, Sprite, Sprite, Sprite, Sprite) 等级图像(Data_单位主属性 主)
+        => (Prefabs.子物体(主.gameObject, "等级", 0, 1.8f).AddComponent<SpriteRenderer>(),
+            Prefabs.图像("等级1"), Prefabs.图像("等级2"), Prefabs.图像("等级3"), Prefabs.图像("等级4"));
+
+    public static GameObject 豌豆射手()
+    {
+        var 主 = Prefabs.植物("豌豆射手", 300);
+        主.标签_豌豆 = 主.标签_绿叶 = true;
+        Prefabs.攻击(主, 20, 2, 1, 20, 1.4f);
+        基本动画(主)
+            .AddClip("attack0", 0.6f, (0.3f, "ATTACK"), (0.6f, "ATTACK_END"))
+            .AddClip("cp0", 1f, (1f, "CP_END")).AddClip("cp1", 1f, (1f, "CP_END")).AddClip("cp2", 1f, (1f, "CP_END"))
+            .AddClip("xm0", 1f, (1f, "CP_END"));
+        var ai = 主.gameObject.AddComponent<AI_豌豆射手>();
+        ai.Data_主属性 = 主;
+        (ai.Data_等级, ai.图像_1级, ai.图像_2级, ai.图像_3级, ai.图像_4级) = 等级图像(主);
+        ai.物体_子弹 = Field.豌豆子弹();
+        ai.音效_攻击 = Prefabs.音效("豌豆射手_攻击");
+        ai.音效_升级 = Prefabs.音效("豌豆射手_升级");
+        return 主.gameObject;
+    }
+
     /// <summary>The 双重豌豆: two peas each attack; at level 4 big peas.</summary>
     public static GameObject 双重豌豆()
     {
         var 主 = Prefabs.植物("双重豌豆", 300);
         主.标签_豌豆 = 主.标签_绿叶 = true;
-        主.攻击_伤害 = 20;
-        主.攻击_力度 = 2;
-        主.攻击_击退 = 1;
-        主.攻击_范围 = 20;
-        主.攻击_间隔上限 = 1.4f;
-        主.攻击_破甲比例 = 1;
+        Prefabs.攻击(主, 20, 2, 1, 20, 1.4f);
         基本动画(主)
             .AddClip("attack0", 0.6f, (0.2f, "ATTACK"), (0.4f, "ATTACK"), (0.6f, "ATTACK_END"))
             .AddClip("cp0", 1f, (1f, "CP_END")).AddClip("cp1", 1f, (1f, "CP_END")).AddClip("cp2", 1f, (1f, "CP_END"))
             .AddClip("ja0", 1f, (1f, "CP_END"));
         var ai = 主.gameObject.AddComponent<AI_双重豌豆>();
         ai.Data_主属性 = 主;
-        ai.Data_等级 = Prefabs.子物体(主.gameObject, "等级", 0, 1.8f).AddComponent<SpriteRenderer>();
-        ai.图像_1级 = Prefabs.图像("等级1");
-        ai.图像_2级 = Prefabs.图像("等级2");
-        ai.图像_3级 = Prefabs.图像("等级3");
-        ai.图像_4级 = Prefabs.图像("等级4");
+        (ai.Data_等级, ai.图像_1级, ai.图像_2级, ai.图像_3级, ai.图像_4级) = 等级图像(主);
         ai.物体_子弹 = Field.豌豆子弹();
         ai.物体_大子弹 = Field.大豌豆子弹();
         ai.音效_攻击 = Prefabs.音效("豌豆射手_攻击");
@@ -79,23 +62,14 @@ public static class Plants
     {
         var 主 = Prefabs.植物("寒冰豌豆", 300);
         主.标签_豌豆 = 主.标签_绿叶 = true;
-        主.攻击_伤害 = 20;
-        主.攻击_力度 = 2;
-        主.攻击_击退 = 1;
-        主.攻击_范围 = 20;
-        主.攻击_间隔上限 = 1.5f;
-        主.攻击_破甲比例 = 1;
+        Prefabs.攻击(主, 20, 2, 1, 20, 1.5f);
         基本动画(主)
             .AddClip("attack0", 0.6f, (0.3f, "ATTACK"), (0.6f, "ATTACK_END"))
             .AddClip("bhit0", 0.5f, (0.5f, "BHIT_END"))
             .AddClip("cp0", 1f, (1f, "CP_END")).AddClip("cp1", 1f, (1f, "CP_END")).AddClip("cp2", 1f, (1f, "CP_END"));
         var ai = 主.gameObject.AddComponent<AI_寒冰豌豆>();
         ai.Data_主属性 = 主;
-        ai.Data_等级 = Prefabs.子物体(主.gameObject, "等级", 0, 1.8f).AddComponent<SpriteRenderer>();
-        ai.图像_1级 = Prefabs.图像("等级1");
-        ai.图像_2级 = Prefabs.图像("等级2");
-        ai.图像_3级 = Prefabs.图像("等级3");
-        ai.图像_4级 = Prefabs.图像("等级4");
+        (ai.Data_等级, ai.图像_1级, ai.图像_2级, ai.图像_3级, ai.图像_4级) = 等级图像(主);
         ai.物体_子弹 = Field.寒冰豌豆子弹();
         ai.音效_攻击 = Prefabs.音效("寒冰豌豆_攻击");
         ai.音效_升级 = Prefabs.音效("寒冰豌豆_升级");
@@ -106,12 +80,7 @@ public static class Plants
     public static GameObject 玉米投手()
     {
         var 主 = Prefabs.植物("玉米投手", 300);
-        主.攻击_伤害 = 15;
-        主.攻击_力度 = 2;
-        主.攻击_击退 = 1;
-        主.攻击_范围 = 20;
-        主.攻击_间隔上限 = 2.5f;
-        主.攻击_破甲比例 = 1;
+        Prefabs.攻击(主, 15, 2, 1, 20, 2.5f);
         基本动画(主)
             .AddClip("attack0", 1f, (0.2f, "ATTACK_REDY"), (0.5f, "ATTACK"), (0.8f, "ATTACK_TZ_END"), (1f, "ATTACK_END"))
             .AddClip("null", 1f).AddClip("hy", 1f).AddClip("nullzd", 1f);
@@ -127,12 +96,7 @@ public static class Plants
     public static GameObject 竹筒炮手()
     {
         var 主 = Prefabs.植物("竹筒炮手", 300);
-        主.攻击_伤害 = 30;
-        主.攻击_力度 = 3;
-        主.攻击_击退 = 1.5f;
-        主.攻击_范围 = 20;
-        主.攻击_间隔上限 = 2f;
-        主.攻击_破甲比例 = 1;
+        Prefabs.攻击(主, 30, 3, 1.5f, 20, 2f);
         基本动画(主)
             .AddClip("attack0", 0.6f, (0.3f, "ATTACK"), (0.6f, "ATTACK_END"))
             .AddClip("cp0", 1f, (1f, "CP_END")).AddClip("cp1", 1f, (1f, "CP_END"));
@@ -176,12 +140,7 @@ public static class Plants
     public static GameObject 土豆地雷()
     {
         var 主 = Prefabs.植物("土豆地雷", 300);
-        主.攻击_伤害 = 1800;
-        主.攻击_力度 = 20;
-        主.攻击_击退 = 5;
-        主.攻击_范围 = 4.5f;
-        主.攻击_间隔上限 = 12;
-        主.攻击_破甲比例 = 1;
+        Prefabs.攻击(主, 1800, 20, 5, 4.5f, 12);
         主.Data_Ske.AddClip("redy0", 0.5f, (0.5f, "REDY_END"))
             .AddClip("idle0", 1f)
             .AddClip("ct0", 1f, (1f, "CT_END"))
@@ -200,11 +159,7 @@ public static class Plants
     {
         var 主 = Prefabs.植物("樱桃炸弹", 300);
         主.标签_水果 = true;
-        主.攻击_伤害 = 1800;
-        主.攻击_力度 = 30;
-        主.攻击_击退 = 8;
-        主.攻击_范围 = 1.8f;
-        主.攻击_破甲比例 = 1;
+        Prefabs.攻击(主, 1800, 30, 8, 1.8f, 0);
         主.Data_Ske.AddClip("redy0", 0.5f, (0.5f, "REDY_END"))
             .AddClip("attack0", 1f, (1f, "ATTACK_END"));
         var ai = 主.gameObject.AddComponent<AI_樱桃炸弹>();
@@ -259,12 +214,7 @@ public static class Plants
     public static GameObject 闪电芦苇()
     {
         var 主 = Prefabs.植物("闪电芦苇", 300);
-        主.攻击_伤害 = 20;
-        主.攻击_力度 = 1;
-        主.攻击_击退 = 0.5f;
-        主.攻击_范围 = 8;
-        主.攻击_间隔上限 = 2;
-        主.攻击_破甲比例 = 1;
+        Prefabs.攻击(主, 20, 1, 0.5f, 8, 2);
         基本动画(主)
             .AddClip("attack0", 0.6f, (0.3f, "ATTACK"), (0.6f, "ATTACK_END"))
             .AddClip("cp0", 1f, (1f, "CP_END")).AddClip("cp1", 1f, (1f, "CP_END")).AddClip("cp2", 1f, (1f, "CP_END"));
@@ -281,12 +231,7 @@ public static class Plants
     {
         var 主 = Prefabs.植物("拳击白菜", 400, 龙骨: true);
         主.标签_绿叶 = true;
-        主.攻击_伤害 = 40;
-        主.攻击_力度 = 6;
-        主.攻击_击退 = 1.5f;
-        主.攻击_范围 = 1.5f;
-        主.攻击_间隔上限 = 1.2f;
-        主.攻击_破甲比例 = 1;
+        Prefabs.攻击(主, 40, 6, 1.5f, 1.5f, 1.2f);
         主.Data_Arm.AddClip("redy0", 0.5f, 1, (0.5f, "REDY_END"))
             .AddClip("stand0", 1f, 0)
             .AddClip("attack0", 0.6f, 1, (0.3f, "ATTACK"), (0.6f, "ATTACK_END"))

@@ -68,6 +68,17 @@ public static class Prefabs
         return 主;
     }
 
+    /// <summary>A unit's attack values as the inspector holds them; its armour-break ratio is 1.</summary>
+    public static void 攻击(Data_单位主属性 主, float 伤害, float 力度, float 击退, float 范围, float 间隔上限)
+    {
+        主.攻击_伤害 = 伤害;
+        主.攻击_力度 = 力度;
+        主.攻击_击退 = 击退;
+        主.攻击_范围 = 范围;
+        主.攻击_间隔上限 = 间隔上限;
+        主.攻击_破甲比例 = 1;
+    }
+
     /// <summary>A plant: a normal ground plant, rooted (bites and blasts do not push it off its tile).</summary>
     public static Data_单位主属性 植物(string 名字, float 生命值, bool 龙骨 = false)
     {

@@ -1,6 +1,7 @@
 // The host's part: the zombie prefabs with their inspector values, Spine clip data (the event
 // strings their scripts react to), limbs and death effects, as the Unity project would hold them.
 // Clip names are the state plus a variant index, as each script's 更新_动画更新 asks for them.
+using System.Collections.Generic;
 using UnityEngine;
 using Spine.Unity;
 
@@ -25,16 +26,20 @@ public static class Zombies
             .AddBone("防具节点", 0.1f, 1.6f);
     }
 
+    /// <summary>The arm, head, ash death and electric death a zombie on foot leaves (名字 "小鬼" for the imp's).</summary>
+    static (GameObject, GameObject, GameObject, GameObject) 残骸(string 名字 = "", float 灰烬长度 = 1.5f)
+        => (Prefabs.断肢("断肢_" + 名字 + "胳膊"), Prefabs.断肢("断肢_" + 名字 + "头部"),
+            Prefabs.灰烬(名字 + "灰烬死亡", 灰烬长度), Prefabs.灰烬(名字 + "电击死亡", 1f));
+
+    /// <summary>The bite, limb, fall and electric-death sounds of a zombie on foot.</summary>
+    static (List<AudioClip>, List<AudioClip>, List<AudioClip>, List<AudioClip>) 音效(string 攻击 = "僵尸_攻击")
+        => (Prefabs.音效(攻击), Prefabs.音效("僵尸_断肢"), Prefabs.音效("僵尸_倒地"), Prefabs.音效("僵尸_电击死亡"));
+
     static Data_单位主属性 僵尸(string 名字, float 生命值)
     {
         var 主 = Prefabs.单位(名字, 2, 生命值);
         主.抗性_生命值_尸体 = 生命值 / 3;
-        主.攻击_伤害 = 50;
-        主.攻击_力度 = 2;
-        主.攻击_击退 = 1;
-        主.攻击_范围 = 0.3f;
-        主.攻击_间隔上限 = 1;
-        主.攻击_破甲比例 = 1;
+        Prefabs.攻击(主, 50, 2, 1, 0.3f, 1);
         主.移动_移动速度 = 0.5f;
         主.判断_身高 = 2;
         return 主;
@@ -59,16 +64,10 @@ public static class Zombies
         ai.图像_防具1 = Prefabs.图像(防具 + "1");
         ai.图像_防具2 = Prefabs.图像(防具 + "2");
         ai.图像_防具3 = Prefabs.图像(防具 + "3");
-        ai.物体_断肢_胳膊 = Prefabs.断肢("断肢_胳膊");
-        ai.物体_断肢_头部 = Prefabs.断肢("断肢_头部");
+        (ai.物体_断肢_胳膊, ai.物体_断肢_头部, ai.物体_灰烬死亡, ai.物体_电击死亡) = 残骸();
         ai.物体_断肢_防具 = Prefabs.断肢("断肢_" + 防具);
-        ai.物体_灰烬死亡 = Prefabs.灰烬("灰烬死亡", 1.5f);
-        ai.物体_电击死亡 = Prefabs.灰烬("电击死亡", 1f);
-        ai.音效_攻击 = Prefabs.音效("僵尸_攻击");
-        ai.音效_断肢 = Prefabs.音效("僵尸_断肢");
+        (ai.音效_攻击, ai.音效_断肢, ai.音效_倒地, ai.音效_电击死亡) = 音效();
         ai.音效_防具 = Prefabs.音效("僵尸_防具");
-        ai.音效_倒地 = Prefabs.音效("僵尸_倒地");
-        ai.音效_电击死亡 = Prefabs.音效("僵尸_电击死亡");
         return 主.gameObject;
     }
 
@@ -80,15 +79,9 @@ public static class Zombies
         主.抗性_防具 = "";
         var ai = 主.gameObject.AddComponent<AI_旗帜僵尸>();
         ai.Data_主属性 = 主;
-        ai.物体_断肢_胳膊 = Prefabs.断肢("断肢_胳膊");
-        ai.物体_断肢_头部 = Prefabs.断肢("断肢_头部");
-        ai.物体_灰烬死亡 = Prefabs.灰烬("灰烬死亡", 1.5f);
-        ai.物体_电击死亡 = Prefabs.灰烬("电击死亡", 1f);
-        ai.音效_攻击 = Prefabs.音效("僵尸_攻击");
-        ai.音效_断肢 = Prefabs.音效("僵尸_断肢");
+        (ai.物体_断肢_胳膊, ai.物体_断肢_头部, ai.物体_灰烬死亡, ai.物体_电击死亡) = 残骸();
+        (ai.音效_攻击, ai.音效_断肢, ai.音效_倒地, ai.音效_电击死亡) = 音效();
         ai.音效_防具 = Prefabs.音效("僵尸_防具");
-        ai.音效_倒地 = Prefabs.音效("僵尸_倒地");
-        ai.音效_电击死亡 = Prefabs.音效("僵尸_电击死亡");
         return 主.gameObject;
     }
 
@@ -107,14 +100,8 @@ public static class Zombies
             .AddClip("attack2", 0.8f, (0.5f, "ATTACK"), (0.8f, "ATTACK_END"));
         var ai = 主.gameObject.AddComponent<AI_小鬼僵尸>();
         ai.Data_主属性 = 主;
-        ai.物体_断肢_胳膊 = Prefabs.断肢("断肢_小鬼胳膊");
-        ai.物体_断肢_头部 = Prefabs.断肢("断肢_小鬼头部");
-        ai.物体_灰烬死亡 = Prefabs.灰烬("小鬼灰烬死亡", 1f);
-        ai.物体_电击死亡 = Prefabs.灰烬("小鬼电击死亡", 1f);
-        ai.音效_攻击 = Prefabs.音效("小鬼_攻击");
-        ai.音效_断肢 = Prefabs.音效("僵尸_断肢");
-        ai.音效_倒地 = Prefabs.音效("僵尸_倒地");
-        ai.音效_电击死亡 = Prefabs.音效("僵尸_电击死亡");
+        (ai.物体_断肢_胳膊, ai.物体_断肢_头部, ai.物体_灰烬死亡, ai.物体_电击死亡) = 残骸("小鬼", 1f);
+        (ai.音效_攻击, ai.音效_断肢, ai.音效_倒地, ai.音效_电击死亡) = 音效("小鬼_攻击");
         return 主.gameObject;
     }
 
@@ -130,14 +117,8 @@ public static class Zombies
         ai.技能_间隔上限 = 6;
         ai.技能_间隔 = 4;
         ai.物体_面包屑 = Field.面包屑();
-        ai.物体_断肢_胳膊 = Prefabs.断肢("断肢_胳膊");
-        ai.物体_断肢_头部 = Prefabs.断肢("断肢_头部");
-        ai.物体_灰烬死亡 = Prefabs.灰烬("灰烬死亡", 1.5f);
-        ai.物体_电击死亡 = Prefabs.灰烬("电击死亡", 1f);
-        ai.音效_攻击 = Prefabs.音效("僵尸_攻击");
-        ai.音效_断肢 = Prefabs.音效("僵尸_断肢");
-        ai.音效_倒地 = Prefabs.音效("僵尸_倒地");
-        ai.音效_电击死亡 = Prefabs.音效("僵尸_电击死亡");
+        (ai.物体_断肢_胳膊, ai.物体_断肢_头部, ai.物体_灰烬死亡, ai.物体_电击死亡) = 残骸();
+        (ai.音效_攻击, ai.音效_断肢, ai.音效_倒地, ai.音效_电击死亡) = 音效();
         return 主.gameObject;
     }
 
