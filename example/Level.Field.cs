@@ -72,8 +72,7 @@ public static partial class Level
         };
         状态行 += () =>
         {
-            var 状态 = Scene.游戏管理器.Obj总单位集.Where(u => u != null).Select(状态描述).Where(s => s != "")
-                .GroupBy(s => s).Select(g => g.Count() > 1 ? $"{g.Key} x{g.Count()}" : g.Key).ToList();
+            var 状态 = 计数(Scene.游戏管理器.Obj总单位集.Where(u => u != null).Select(状态描述).Where(s => s != ""));
             if (状态.Count > 0) Console.WriteLine("   状态: " + string.Join("; ", 状态));
         };
     }

@@ -37,14 +37,16 @@ public static partial class Level
             Console.WriteLine($"-- {秒,3} s");
             foreach (var 单位 in Scene.游戏管理器.Obj总单位集.Where(u => u != null))
                 Console.WriteLine("   " + 描述(单位));
-            var 其他 = Engine.SceneRoots.Where(o => !场景.Contains(o) && o.GetComponent<Data_单位主属性>() == null)
-                .GroupBy(o => o.name).Select(g => g.Count() > 1 ? $"{g.Key} x{g.Count()}" : g.Key).ToList();
+            var 其他 = 计数(Engine.SceneRoots.Where(o => !场景.Contains(o) && o.GetComponent<Data_单位主属性>() == null).Select(o => o.name));
             if (其他.Count > 0) Console.WriteLine("   其他: " + string.Join(", ", 其他));
             状态行?.Invoke();
             Engine.Run(1);
         }
         Console.WriteLine($"叶绿素 {Scene.UI管理器.属性_叶绿素}, 失败 {Scene.UI管理器.状态_失败}, errors {Engine.ErrorCount}");
     }
+
+    /// <summary>Each distinct entry once, with "xN" when it stands N times.</summary>
+    static List<string> 计数(IEnumerable<string> 项) => 项.GroupBy(s => s).Select(g => g.Count() > 1 ? $"{g.Key} x{g.Count()}" : g.Key).ToList();
 
     /// <summary>Extra lines for what the unit lines do not show (the parts add to it).</summary>
     static Action 状态行;
