@@ -40,16 +40,6 @@ public static class Field
         return 子弹.gameObject;
     }
 
-    /// <summary>A skill's effect (the card 技能 makes it on the tile): its lane box and Data_技能主属性.</summary>
-    public static GameObject 技能效果(string 名字)
-    {
-        var 物体 = Engine.Asset(名字);
-        物体.layer = Scene.层_技能;
-        物体.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
-        物体.AddComponent<Data_技能主属性>().判断_阵营 = 1;
-        return 物体;
-    }
-
     /// <summary>The 繁花轰击 skill: a skill effect that plays its clip once and goes (Data_效果动画主属性).</summary>
     public static GameObject 繁花轰击()
     {

@@ -227,6 +227,7 @@ public class AI_普通僵尸 : MonoBehaviour
                         if (Data_主属性.抗性_防具_生命值状态 != 4 && Data_主属性.抗性_防具_生命值 <= 0)
                         {
                             Data_主属性.抗性_防具_生命值状态 = 4;
+                            Data_主属性.判断_标签_铁制品 = false;
                             Data_主属性.Data_Ske.AnimationState.SetAnimation(2, "null", true);
                             if (Data_主属性.状态_初始化 && Data_主属性.抗性_防具_掉落显示)
                             {

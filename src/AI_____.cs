@@ -104,6 +104,10 @@ public class AI_僵尸鸽子 : MonoBehaviour
 
             this.Data_主属性.动画_当前动画 = "death";
         }
+
+        // Both death-type flags last for one frame only, as on the other zombies.
+        this.Data_主属性.抗性_电击死亡 = false;
+        this.Data_主属性.抗性_灰烬死亡 = false;
     }
 
     /// <summary>

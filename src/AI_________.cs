@@ -437,8 +437,8 @@ public class AI_拳击白菜 : MonoBehaviour
             力度 -= Data_主属性.抗性_防具_力度;
         }
 
-        // Force above resistance makes a hit; above twice resistance it overrides to bhit, turning
-        // living units to face away from the push direction.
+        // Force above resistance makes a hit; above twice resistance it overrides to bhit. Both
+        // turn living units to face away from the push direction.
         if (力度 > Data_主属性.抗性_力度)
         {
             if (Data_主属性.动画_当前动画 != "bhit")
@@ -446,7 +446,10 @@ public class AI_拳击白菜 : MonoBehaviour
                 Data_主属性.动画_播放动画 = "";
                 Data_主属性.动画_当前动画 = "hit";
 
-                if (Data_主属性.抗性_生命值 > 0) { Data_主属性.移动_当前方向 = -前进方向; }
+                if (Data_主属性.抗性_生命值 > 0)
+                {
+                    Data_主属性.移动_当前方向 = -前进方向;
+                }
             }
         }
         if (力度 > Data_主属性.抗性_力度 * 2f)

@@ -41,6 +41,11 @@ public class Data_UI_卡牌 : MonoBehaviour
         switch (属性_卡牌类型)
         {
             case 类型_卡牌类型.种植:
+                // A 寒冰豌豆 or 双重豌豆 planted over a 豌豆射手 takes its place.
+                foreach (Data_单位主属性 单位 in 单位集)
+                {
+                    if (单位 != null && 单位.属性_名字 == "豌豆射手" && (属性_单位名字 == "寒冰豌豆" || 属性_单位名字 == "双重豌豆")) { Destroy(单位.gameObject); }
+                }
                 Instantiate(物体_单位, 位置, Quaternion.identity);
                 break;
             case 类型_卡牌类型.铲除:

@@ -98,15 +98,18 @@ public class Data_子弹主属性 : MonoBehaviour
         }
 
         transform.Translate(移动_移动方向 * 移动_移动速度 * 临时值, Space.World);
+        // Past a lane's length from its start the bullet has met nothing in reach: it is spent.
+        if (Mathf.Abs(transform.position.x - 碰撞_碰撞箱上位置) > 20) { Destroy(gameObject); return; }
         更新_碰撞箱更新();
-        // The box reaches back to the start, so the valid enemy nearest the start is the one met
-        // first. Each enemy is hit once.
+        // The box reaches back past the start, so only enemies at or ahead of the start count; of
+        // those, the one nearest the start is met first. Each enemy is hit once.
         Data_单位主属性 目标 = null;
         foreach (Data_单位主属性 data in 判断_当前目标集)
         {
             if (data == null || data.抗性_生命值 <= 0 || data.判断_阵营 == 判断_阵营 || data.判断_行 != 判断_行) { continue; }
             if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_子弹) { continue; }
             if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空) { continue; }
+            if ((data.transform.position.x - 碰撞_碰撞箱上位置) * 移动_前进方向 < 0) { continue; }
             if (目标 == null || Mathf.Abs(data.transform.position.x - 碰撞_碰撞箱上位置) < Mathf.Abs(目标.transform.position.x - 碰撞_碰撞箱上位置)) { 目标 = data; }
         }
         if (目标 != null)

@@ -31,8 +31,7 @@ public class Manager_游戏管理器 : MonoBehaviour
 
     void Update()
     {
-        // Destroyed units compare equal to null; they are dropped so the lists do not grow.
-        Obj总单位集.RemoveAll(单位 => 单位 == null);
+        // Destroyed units compare equal to null; they are dropped so the lane lists do not grow.
         foreach (List<Data_单位主属性> 单位集 in 单位集_行.Values) { 单位集.RemoveAll(单位 => 单位 == null); }
     }
 

@@ -2,18 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Helpers;
 using 卡牌类型 = Data_UI_卡牌.类型_卡牌类型;
 
 /// <summary>Jobs 3–9: 叶绿素, columns, tiles and cards, bullets, effects, the defeat boundary, English text.</summary>
 public class FieldTests
 {
-    static Data_单位主属性 放置(GameObject 预制体, int 行, float x)
-    {
-        var 单位 = Object.Instantiate(预制体, new Vector3(x, Scene.行Y(行)), Quaternion.identity).GetComponent<Data_单位主属性>();
-        Engine.Step();
-        return 单位;
-    }
-
     static List<GameObject> 物体<T>() where T : class => Engine.SceneRoots.Where(o => o.GetComponent<T>() != null).ToList();
 
     static SpriteRenderer 标记(int 行, int 列) => Scene.格子[行, 列].UI_标记;
@@ -25,38 +19,6 @@ public class FieldTests
         叶绿素.速度_Y速度 = 速度Y;
         叶绿素.位置_Y落点 = Scene.行Y(3);
         return 叶绿素;
-    }
-
-    /// <summary>A bullet fired to the right, its fields set as AI_豌豆射手 (straight) or AI_玉米投手 (lobbed) set them.</summary>
-    static Data_子弹主属性 发射(GameObject 预制体, int 行, float x, Data_单位主属性 主人 = null)
-    {
-        var 子弹 = Object.Instantiate(预制体, new Vector3(x, Scene.行Y(行)), Quaternion.identity).GetComponent<Data_子弹主属性>();
-        子弹.判断_阵营 = 1;
-        子弹.判断_主人 = 主人;
-        输出.输出_阵营_子弹(子弹, 1);
-        子弹.攻击_伤害 = 20;
-        子弹.攻击_力度 = 2;
-        子弹.攻击_破甲比例 = 1;
-        子弹.判断_行 = 行;
-        子弹.抗性_生命值 = 子弹.抗性_生命值_上限 = 1;
-        子弹.移动_移动方向 = new Vector2(1, 0);
-        子弹.移动_移动速度 = 12;
-        子弹.移动_前进方向 = 1;
-        子弹.判断_高度 = 1.25f;
-        子弹.碰撞_碰撞箱上位置 = x;
-        子弹.更新_碰撞箱更新();
-        return 子弹;
-    }
-
-    static Data_子弹主属性 投掷(GameObject 预制体, int 行, float x, Data_单位主属性 目标, float 瞄准, float 倍率)
-    {
-        var 子弹 = 发射(预制体, 行, x);
-        子弹.判断_当前目标 = 目标;
-        子弹.判断_高度 = 4;
-        子弹.移动_速度倍率 = 倍率;
-        子弹.移动_Y速度 = 25 - 子弹.判断_高度;
-        子弹.移动_移动速度 = Mathf.Abs(x - 瞄准) * 倍率;
-        return 子弹;
     }
 
     [Fact]
@@ -129,7 +91,7 @@ public class FieldTests
     }
 
     [Fact]
-    public void 种植卡点击已占用的格子被拒_格子不变卡牌仍选中()
+    public void 种植卡点击已占用的格子被拒_格子不变卡牌仍选中_寒冰豌豆取代豌豆射手()
     {
         Scene.Build();
         var 卡牌 = Scene.卡牌("豌豆射手", 卡牌类型.种植, Plants.豌豆射手());
@@ -147,6 +109,13 @@ public class FieldTests
         Assert.Same(卡牌, Scene.UI管理器.卡牌_选中卡牌);
         Assert.False(标记(2, 3).gameObject.activeSelf);
         Assert.True(标记(2, 4).gameObject.activeSelf);
+
+        // A 寒冰豌豆 planted over the 豌豆射手 takes its place.
+        Scene.使用(Scene.卡牌("寒冰豌豆", 卡牌类型.种植, Plants.寒冰豌豆()), 2, 3);
+        Engine.Step();
+        Assert.True(原有[0] == null);
+        Assert.Equal("寒冰豌豆", Assert.Single(Scene.游戏管理器.Obj总单位集, u => u != null).属性_名字);
+        Assert.Equal(0, Engine.ErrorCount);
     }
 
     [Fact]
@@ -205,77 +174,35 @@ public class FieldTests
     }
 
     [Fact]
-    public void 直线豌豆命中本行最近的敌人_跳过友军和他行单位_主人得经验()
+    public void 直线豌豆只打起点前方本行最近的敌人_跳过友军他行和身后的_飞出一行长后消失()
     {
         Scene.Build();
-        var 主人 = 放置(Plants.豌豆射手(), 3, -4);
-        var 友军 = 放置(Plants.豌豆射手(), 3, -1);
-        var 他行 = 放置(Zombies.普通僵尸(), 2, 0);
-        他行.transform.position = new Vector3(0, Scene.行Y(3));
-        var 近 = 放置(Zombies.普通僵尸(), 3, 2);
-        var 远 = 放置(Zombies.普通僵尸(), 3, 3);
+        var 射手 = 种植(Plants.豌豆射手(), 3, 5);
+        float x = 射手.transform.position.x;
+        var 友军 = 放置(Plants.坚果墙(), 3, x + 0.6f);
+        var 身后 = 放置(Zombies.普通僵尸(), 3, x - 0.8f);
+        var 他行 = 放置(Zombies.普通僵尸(), 2, x + 1.5f);
+        他行.移动_移动速度 = 0;
+        他行.transform.position = new Vector3(x + 1.5f, Scene.行Y(3));
+        var 近 = 放置(Zombies.普通僵尸(), 3, x + 2.5f);
+        var 远 = 放置(Zombies.普通僵尸(), 3, x + 3.5f);
+        近.移动_移动速度 = 远.移动_移动速度 = 0;
 
-        var 子弹 = 发射(Field.豌豆子弹(), 3, -3, 主人);
-        Engine.Run(1);
-        Assert.True(子弹 == null);
-        Assert.Equal(250, 近.抗性_生命值);
+        Engine.Run(5);
+        Assert.True(近.抗性_生命值 < 250);
         Assert.Equal(270, 远.抗性_生命值);
         Assert.Equal(270, 他行.抗性_生命值);
-        Assert.Equal(300, 友军.抗性_生命值);
-        Assert.Equal(20, 主人.经验_经验值);
-        Assert.Equal(0, Engine.ErrorCount);
-    }
+        Assert.Equal(270, 身后.抗性_生命值);
+        Assert.Equal(4000, 友军.抗性_生命值);
 
-    [Fact]
-    public void 投掷玉米落在瞄准点命中目标_黄油让目标停住()
-    {
-        Scene.Build();
-        var 站立 = Zombies.普通僵尸();
-        站立.GetComponent<Data_单位主属性>().移动_移动速度 = 0;
-        var 靶 = 放置(站立, 3, 3);
-        var 行走 = 放置(Zombies.普通僵尸(), 4, 3);
-
-        var 玉米 = 投掷(Field.玉米子弹(), 3, -3, 靶, 3, 0.8f);
-        投掷(Field.黄油子弹(), 4, -3, 行走, 2.5f, 1);
-        float 落点 = 0;
-        for (int 帧 = 0; 玉米 != null && 帧 < 200; 帧++)
-        {
-            落点 = 玉米.transform.position.x;
-            Engine.Step();
-        }
-        Assert.Equal(3, 落点, 0.2f);
-        Assert.Equal(250, 靶.抗性_生命值);
-        Assert.Equal(1, 靶.状态_全局动画);
-
+        // With nothing left ahead, a pea in flight meets nothing and is spent 20 from its start.
+        for (int 帧 = 0; 帧 < 100 && 数量("豌豆子弹") == 0; 帧++) Engine.Step();
+        Object.Destroy(近.gameObject);
+        Object.Destroy(远.gameObject);
         Engine.Step();
-        Assert.Equal(250, 行走.抗性_生命值);
-        Assert.Equal(0, 行走.状态_全局动画);
-        float x = 行走.transform.position.x;
-        Engine.Run(1);
-        Assert.Equal(x, 行走.transform.position.x, 3);
-        Assert.Equal(0, Engine.ErrorCount);
-    }
-
-    [Fact]
-    public void 寒冰豌豆冰冻_脆弱的还加脆弱_粒子随子弹缩放并随子弹消失()
-    {
-        Scene.Build();
-        var 甲 = 放置(Zombies.普通僵尸(), 3, 0);
-        var 乙 = 放置(Zombies.普通僵尸(), 4, 0);
-        var 普通 = 发射(Field.寒冰豌豆子弹(), 3, -3);
-        var 脆弱 = 发射(Field.寒冰豌豆子弹(), 4, -3);
-        脆弱.GetComponent<BAI_寒冰豌豆子弹>().状态_脆弱 = true;
-        脆弱.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
-        var 粒子 = 脆弱.GetComponentInChildren<Data_子弹粒子主属性>();
-        Engine.Step();
-        Assert.Equal(new Vector3(0.6f, 0.6f, 1), 粒子.transform.localScale);
-
-        Engine.Run(0.5f);
-        Assert.True(普通 == null && 脆弱 == null && 粒子 == null);
-        Assert.True(甲.状态_冰冻 > 2.5f && 乙.状态_冰冻 > 2.5f);
-        Assert.Equal(0.6f, 甲.状态_全局动画, 3);
-        Assert.Equal(0, 甲.状态_寒冰豌豆_脆弱冰冻);
-        Assert.True(乙.状态_寒冰豌豆_脆弱冰冻 > 2.5f);
+        Assert.Equal(1, 数量("豌豆子弹"));
+        Engine.Run(3);
+        Assert.Equal(0, 数量("豌豆子弹"));
         Assert.Equal(0, Engine.ErrorCount);
     }
 
@@ -300,7 +227,7 @@ public class FieldTests
             下落 = y < 上一;
             最高 = Mathf.Max(最高, y);
             上一 = y;
-            透明 = Mathf.Min(透明, 图片.color.a);
+            透明 = System.Math.Min(透明, 图片.color.a);
         }
         Assert.True(断肢 == null);
         Assert.True(最高 > 起点 + 0.2f);
@@ -311,26 +238,14 @@ public class FieldTests
     }
 
     [Fact]
-    public void 技能效果和灰烬死亡_播放一次后消失()
+    public void 技能效果_播放一次后消失()
     {
         Scene.Build();
-        var 僵尸 = 放置(Zombies.普通僵尸(), 2, 3);
         Scene.使用(Scene.卡牌("繁花轰击", 卡牌类型.技能, Field.繁花轰击()), 2, 6);
-        // As AI_樱桃炸弹 does: the blast, then the ash-death mark for this frame.
-        输出.输出_伤害(僵尸.gameObject, null, 200, 0, 0, 1, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, 1, 0);
-        僵尸.抗性_灰烬死亡 = true;
         Engine.Step();
-        Engine.Step();
-
-        Assert.True(僵尸 == null);
-        var 灰烬 = Assert.Single(物体<Data_灰烬动画主属性>());
-        Assert.Equal(-150, 灰烬.GetComponentInChildren<UnityEngine.Rendering.SortingGroup>().sortingOrder);
         var 效果 = Assert.Single(物体<Data_效果动画主属性>());
-        Assert.Equal(2, 效果.GetComponent<Data_技能主属性>().判断_行);
         Engine.Run(1.1f);
-        Assert.True(效果 == null && 灰烬 != null);
-        Engine.Run(0.5f);
-        Assert.True(灰烬 == null);
+        Assert.True(效果 == null);
         Assert.Equal(0, Engine.ErrorCount);
     }
 

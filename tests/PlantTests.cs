@@ -2,19 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Helpers;
 
 /// <summary>Jobs 10–22: each plant planted from its prefab as the level does, doing its job against zombies.</summary>
 public class PlantTests
 {
-    /// <summary>Plants the prefab by its card on the tile (行, 列), as the level does.</summary>
-    static Data_单位主属性 种植(GameObject 预制体, int 行, int 列)
-    {
-        string 名字 = 预制体.GetComponent<Data_单位主属性>().属性_名字;
-        Scene.使用(Scene.卡牌(名字, Data_UI_卡牌.类型_卡牌类型.种植, 预制体), 行, 列);
-        Engine.Step();
-        return Scene.游戏管理器.Obj总单位集.Last(u => u != null && u.属性_名字 == 名字);
-    }
-
     /// <summary>A zombie entering lane 行 at x; 站着 keeps it where it is (speed 0) so distances stay put.</summary>
     static Data_单位主属性 僵尸(int 行, float x, string 防具 = "", float 防具生命值 = 0, bool 站着 = false)
     {
@@ -25,8 +17,6 @@ public class PlantTests
     }
 
     static IEnumerable<GameObject> 物体(string 名字) => Engine.SceneRoots.Where(o => o.name == 名字 + "(Clone)");
-
-    static int 数量(string 名字) => 物体(名字).Count();
 
     /// <summary>Plays frames until the condition holds (at most 秒 seconds); false if it never did.</summary>
     static bool 直到(System.Func<bool> 条件, float 秒)
@@ -95,13 +85,19 @@ public class PlantTests
     }
 
     [Fact]
-    public void 寒冰豌豆_冰冻地面僵尸_4级再加脆弱()
+    public void 寒冰豌豆_冰冻地面僵尸_4级再加脆弱_粒子随子弹缩放并随子弹消失()
     {
         Scene.Build();
         var 寒冰 = 种植(Plants.寒冰豌豆(), 3, 3);
+        寒冰.属性_尺寸 = 1.2f;
         var 前方 = 僵尸(3, 6);
+        Assert.True(直到(() => 数量("寒冰豌豆子弹") > 0, 5));
+        var 粒子 = 物体("寒冰豌豆子弹").First().GetComponentInChildren<Data_子弹粒子主属性>();
+        Engine.Step();
+        Assert.Equal(new Vector3(0.6f, 0.6f, 1), 粒子.transform.localScale);
         Assert.True(直到(() => 前方.抗性_生命值 < 270, 5));
         Engine.Step();
+        Assert.True(粒子 == null);
         Assert.True(前方.状态_冰冻 > 2.5f);
         Assert.Equal(0.6f, 前方.状态_全局动画, 3);
         Assert.Equal(0, 前方.状态_寒冰豌豆_脆弱冰冻);
@@ -134,11 +130,12 @@ public class PlantTests
     }
 
     [Fact]
-    public void 竹筒炮手_快速炮弹打本行僵尸()
+    public void 竹筒炮手_快速炮弹打本行僵尸_站在它身上的也打()
     {
         Scene.Build();
-        种植(Plants.竹筒炮手(), 3, 2);
-        var 前方 = 僵尸(3, 6);
+        var 炮手 = 种植(Plants.竹筒炮手(), 3, 2);
+        // Its shots leave the muzzle 1.75 ahead but start 0.75 behind it, so a zombie standing on it is hit.
+        var 前方 = 僵尸(3, 炮手.transform.position.x + 0.1f, 站着: true);
         Assert.True(直到(() => 数量("竹筒子弹") > 0, 5));
         Assert.Equal(18, 物体("竹筒子弹").First().GetComponent<Data_子弹主属性>().移动_移动速度);
         Assert.True(直到(() => 前方.抗性_生命值 < 270, 2));

@@ -1,18 +1,12 @@
 using UnityEngine;
 using Xunit;
+using static Helpers;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Jobs 1 and 2: lanes, and the unit rules of Data_单位主属性.</summary>
 public class UnitTests
 {
-    static Data_单位主属性 放置(GameObject 预制体, int 行, int 列)
-    {
-        var 单位 = Object.Instantiate(预制体, new Vector3(Scene.列X(列), Scene.行Y(行)), Quaternion.identity).GetComponent<Data_单位主属性>();
-        Engine.Step();
-        return 单位;
-    }
-
     static void 伤害(Data_单位主属性 目标, float 伤害, float 方向 = 1, 伤害_属性类型 属性 = 伤害_属性类型.物理, float 击退 = 0, float 穿透下限 = 0, float 防具穿透 = 0)
         => 输出.输出_伤害(目标.gameObject, null, 伤害, 0, 击退, 方向, 属性, 伤害_弹药类型.直接, 穿透下限, 防具穿透);
 
@@ -20,8 +14,8 @@ public class UnitTests
     public void 进入行的单位得到行号_登记并换层_技能也得到行号()
     {
         Scene.Build();
-        var 单位 = 放置(Plants.豌豆射手(), 2, 3);
-        var 技能 = Object.Instantiate(Field.技能效果("钉耙"), new Vector3(Scene.列X(5), Scene.行Y(4)), Quaternion.identity);
+        var 单位 = 放置(Plants.豌豆射手(), 2, Scene.列X(3));
+        var 技能 = Object.Instantiate(Field.繁花轰击(), new Vector3(Scene.列X(5), Scene.行Y(4)), Quaternion.identity);
         Engine.Step();
 
         Assert.Equal(2, 单位.判断_行);
@@ -36,7 +30,7 @@ public class UnitTests
     public void 护盾分担伤害_溢出转给本体()
     {
         Scene.Build();
-        var 僵尸 = 放置(Zombies.普通僵尸("路障", 30), 3, 7);
+        var 僵尸 = 放置(Zombies.普通僵尸("路障", 30), 3, Scene.列X(7));
 
         // 防具穿透 0.2: 40 of 50 go to the shield, which breaks at 30; 10 + 10 carried reach the body.
         伤害(僵尸, 50, 防具穿透: 0.2f);
@@ -52,7 +46,7 @@ public class UnitTests
     public void 护甲_穿透下限与非物理减半()
     {
         Scene.Build();
-        var 单位 = 放置(Plants.豌豆射手(), 3, 2);
+        var 单位 = 放置(Plants.豌豆射手(), 3, Scene.列X(2));
         单位.抗性_护甲 = 200;
         Engine.Step();
 
@@ -72,7 +66,7 @@ public class UnitTests
     public void 击退限制在正负20_治疗不超过上限()
     {
         Scene.Build();
-        var 僵尸 = 放置(Zombies.普通僵尸(), 3, 7);
+        var 僵尸 = 放置(Zombies.普通僵尸(), 3, Scene.列X(7));
 
         伤害(僵尸, 0, 方向: 1, 击退: 100);
         Assert.Equal(20, 僵尸.移动_击退);
@@ -91,7 +85,7 @@ public class UnitTests
     public void 状态每帧由基础值重建_效果按顺序叠加()
     {
         Scene.Build();
-        var 单位 = 放置(Plants.豌豆射手(), 3, 2);
+        var 单位 = 放置(Plants.豌豆射手(), 3, Scene.列X(2));
         单位.抗性_护甲 = 40;
         单位.装备_坚果壳 = true;
         单位.状态_中毒_除草剂 = 单位.状态_深度冰冻 = 0.5f;
@@ -117,7 +111,7 @@ public class UnitTests
     public void 毒素流血每秒一跳_水壶每秒治疗_伤害文字显示并消失()
     {
         Scene.Build();
-        var 单位 = 放置(Plants.豌豆射手(), 3, 2);
+        var 单位 = 放置(Plants.豌豆射手(), 3, Scene.列X(2));
         单位.抗性_伤害_毒素 = 0.5f;
         单位.状态_中毒_除草剂 = 单位.状态_鬼针草流血 = 1.5f;
         Engine.Run(1.1f);

@@ -1,17 +1,11 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Helpers;
 
 /// <summary>Jobs 23–27: the zombies, each started from its prefab as the level starts it.</summary>
 public class ZombieTests
 {
-    static Data_单位主属性 放置(GameObject 预制体, int 行, float x)
-    {
-        var 单位 = Object.Instantiate(预制体, new Vector3(x, Scene.行Y(行)), Quaternion.identity).GetComponent<Data_单位主属性>();
-        Engine.Step();
-        return 单位;
-    }
-
     static Data_单位主属性 出现(GameObject 预制体, int 行, float x)
     {
         var 单位 = Scene.出现(预制体, 行, x).GetComponent<Data_单位主属性>();
@@ -21,8 +15,6 @@ public class ZombieTests
 
     static void 伤害(Data_单位主属性 目标, float 伤害, float 防具穿透 = 1)
         => 输出.输出_伤害(目标.gameObject, null, 伤害, 0, 0, 1, 伤害_属性类型.物理, 伤害_弹药类型.直接, 1, 防具穿透);
-
-    static int 数量(string 名字) => Engine.SceneRoots.Count(o => o.name == 名字 + "(Clone)");
 
     [Fact]
     public void 普通僵尸_停在最近的植物前啃咬_别行和身后的植物不挡路()
@@ -95,7 +87,9 @@ public class ZombieTests
         Assert.True(电击 == null);
         Assert.True(灰烬 == null);
         Assert.Equal(1, 数量("电击死亡"));
-        Assert.Equal(1, 数量("灰烬死亡"));
+        // The ash draws in the sorting order of the unit's ground y.
+        var 灰烬效果 = Engine.SceneRoots.Single(o => o.name == "灰烬死亡(Clone)");
+        Assert.Equal((int)(Scene.行Y(4) * -100), 灰烬效果.GetComponentInChildren<UnityEngine.Rendering.SortingGroup>().sortingOrder);
         Assert.Equal(1, 数量("断肢_头部"));
         Assert.True(过期 != null);
 
@@ -129,6 +123,7 @@ public class ZombieTests
             伤害(僵尸, 90, 防具穿透: 0);
             Engine.Step();
             Assert.Equal(4, 僵尸.抗性_防具_生命值状态);
+            Assert.False(僵尸.判断_标签_铁制品);
             Assert.Equal(1, 数量("断肢_" + 防具));
             Assert.Equal(270, 僵尸.抗性_生命值);
         }
@@ -260,7 +255,7 @@ public class ZombieTests
     }
 
     [Fact]
-    public void 僵尸鸽子_晕厥时落下_死亡时落下并生成效果_DEATH_END后移除()
+    public void 僵尸鸽子_晕厥时落下_死亡时落下并生成效果_前帧的电击标记不算_DEATH_END后移除()
     {
         Scene.Build();
         var 鸽子 = 出现(Zombies.僵尸鸽子(), 5, 8f);
@@ -273,9 +268,13 @@ public class ZombieTests
         Engine.Run(1);
         Assert.Equal(2.5f, 鸽子.判断_高度);
 
+        // An electric mark from an earlier frame is gone: the killing hit is a plain death.
+        鸽子.抗性_电击死亡 = true;
+        Engine.Step();
         伤害(鸽子, 100);
         Engine.Step();
         Assert.Equal("death", 鸽子.动画_当前动画);
+        Assert.Equal(0, 数量("电击死亡"));
         Assert.Equal(1, 数量("鸽子羽毛"));
         Engine.Run(0.5f);
         Assert.Equal(0, 鸽子.判断_高度);

@@ -64,7 +64,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void LogError(object message)
+        internal static void LogError(object message)
         {
             Engine.ErrorCount++;
             Console.Error.WriteLine("[error] " + message);

@@ -19,9 +19,7 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-        public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
         public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
@@ -33,8 +31,6 @@ namespace UnityEngine
 
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
             => Distance(current, target) <= maxDistanceDelta ? target : current + (target - current).normalized * maxDistanceDelta;
-
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Vector2
@@ -50,7 +46,6 @@ namespace UnityEngine
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator *(float d, Vector2 a) => a * d;
         public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
         public static bool operator ==(Vector2 a, Vector2 b) => (a - b).magnitude < 1e-5f;
         public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
@@ -60,8 +55,6 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
         public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-
-        public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
     public struct Quaternion
@@ -80,15 +73,13 @@ namespace UnityEngine
 
         public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
-        public static Color white => new Color(1, 1, 1);
+        internal static Color white => new Color(1, 1, 1);
 
         public static Color Lerp(Color x, Color y, float t)
         {
             t = Mathf.Clamp01(t);
             return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
         }
-
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public static class Mathf
@@ -101,7 +92,6 @@ namespace UnityEngine
         internal static float Sin(float f) => (float)Math.Sin(f);
         internal static float Cos(float f) => (float)Math.Cos(f);
         internal static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-        public static float Min(float a, float b) => Math.Min(a, b);
         public static float Max(float a, float b) => Math.Max(a, b);
         internal static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         internal static float Clamp01(float value) => Clamp(value, 0, 1);
@@ -114,7 +104,7 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random(0);
 
-        public static void InitState(int seed) => random = new System.Random(seed);
+        internal static void InitState(int seed) => random = new System.Random(seed);
 
         /// <summary>An int from min (inclusive) to max (exclusive); with max below min, from max (exclusive) to min.</summary>
         public static int Range(int min, int max) => max >= min ? min + random.Next(max - min) : min - random.Next(min - max);
