@@ -180,13 +180,11 @@ public class FieldTests
         var 射手 = 种植(Plants.豌豆射手(), 3, 5);
         float x = 射手.transform.position.x;
         var 友军 = 放置(Plants.坚果墙(), 3, x + 0.6f);
-        var 身后 = 放置(Zombies.普通僵尸(), 3, x - 0.8f);
-        var 他行 = 放置(Zombies.普通僵尸(), 2, x + 1.5f);
-        他行.移动_移动速度 = 0;
+        var 身后 = 僵尸(3, x - 0.8f);
+        var 他行 = 僵尸(2, x + 1.5f, 站着: true);
         他行.transform.position = new Vector3(x + 1.5f, Scene.行Y(3));
-        var 近 = 放置(Zombies.普通僵尸(), 3, x + 2.5f);
-        var 远 = 放置(Zombies.普通僵尸(), 3, x + 3.5f);
-        近.移动_移动速度 = 远.移动_移动速度 = 0;
+        var 近 = 僵尸(3, x + 2.5f, 站着: true);
+        var 远 = 僵尸(3, x + 3.5f, 站着: true);
 
         Engine.Run(5);
         Assert.True(近.抗性_生命值 < 250);

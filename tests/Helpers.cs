@@ -21,6 +21,15 @@ static class Helpers
         return Scene.游戏管理器.Obj总单位集.Last(u => u != null && u.属性_名字 == 名字);
     }
 
+    /// <summary>A zombie entering lane 行 at x; 站着 keeps it where it is (speed 0) so distances stay put.</summary>
+    public static Data_单位主属性 僵尸(int 行, float x, string 防具 = "", float 防具生命值 = 0, bool 站着 = false)
+    {
+        var 单位 = Scene.出现(Zombies.普通僵尸(防具, 防具生命值), 行, x).GetComponent<Data_单位主属性>();
+        if (站着) 单位.移动_移动速度 = 0;
+        Engine.Step();
+        return 单位;
+    }
+
     /// <summary>How many clones of the prefab 名字 are in play.</summary>
     public static int 数量(string 名字) => Engine.SceneRoots.Count(o => o.name == 名字 + "(Clone)");
 }

@@ -7,15 +7,6 @@ using static Helpers;
 /// <summary>Jobs 10–22: each plant planted from its prefab as the level does, doing its job against zombies.</summary>
 public class PlantTests
 {
-    /// <summary>A zombie entering lane 行 at x; 站着 keeps it where it is (speed 0) so distances stay put.</summary>
-    static Data_单位主属性 僵尸(int 行, float x, string 防具 = "", float 防具生命值 = 0, bool 站着 = false)
-    {
-        var 单位 = Scene.出现(Zombies.普通僵尸(防具, 防具生命值), 行, x).GetComponent<Data_单位主属性>();
-        if (站着) 单位.移动_移动速度 = 0;
-        Engine.Step();
-        return 单位;
-    }
-
     static IEnumerable<GameObject> 物体(string 名字) => Engine.SceneRoots.Where(o => o.name == 名字 + "(Clone)");
 
     /// <summary>Plays frames until the condition holds (at most 秒 seconds); false if it never did.</summary>
