@@ -489,6 +489,7 @@ public class AI_闪电芦苇 : MonoBehaviour
             case "ATTACK":
                 // Targets are rescanned at the moment of the strike event, because the earlier
                 // choice may have died or moved.
+                if (Data_主属性.判断_当前目标 != null && 判断_目标判断(Data_主属性.判断_当前目标) == false) Data_主属性.判断_当前目标 = null;
                 更新_目标集判断();
                 if (Data_主属性.判断_当前目标 != null)
                 {

@@ -443,6 +443,7 @@ public class AI_养鸽僵尸 : MonoBehaviour
                 // nearest in reach right then.
                 if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体) {
                     // 目标
+                    if (Data_主属性.判断_当前目标 != null && 判断_目标判断(Data_主属性.判断_当前目标) == false) Data_主属性.判断_当前目标 = null;
                     更新_目标集判断();
                     // 攻击
                     if (Data_主属性.判断_当前目标 != null) {

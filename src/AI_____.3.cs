@@ -378,6 +378,7 @@ public class AI_小鬼僵尸 : MonoBehaviour
                 if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
                 {
                     // 先获得最新的状态，判断能被攻击的状态
+                    if (Data_主属性.判断_当前目标 != null && 判断_目标判断(Data_主属性.判断_当前目标) == false) Data_主属性.判断_当前目标 = null;
                     更新_目标集判断();
                     if (Data_主属性.判断_当前目标 != null)
                     {

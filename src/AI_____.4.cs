@@ -605,6 +605,7 @@ public class AI_旗帜僵尸 : MonoBehaviour
                     // Attacks that land while life is in the corpse range deal nothing.
                     if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
                     {
+                        if (Data_主属性.判断_当前目标 != null && 判断_目标判断(Data_主属性.判断_当前目标) == false) Data_主属性.判断_当前目标 = null;
                         更新_目标集判断();
                         if (Data_主属性.判断_当前目标 != null)
                         {

@@ -548,6 +548,7 @@ public class AI_普通僵尸 : MonoBehaviour
                     // goes to whoever is nearest at that moment.
                     if(Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
                     {
+                        if (Data_主属性.判断_当前目标 != null && 判断_目标判断(Data_主属性.判断_当前目标) == false) Data_主属性.判断_当前目标 = null;
                         更新_目标集判断();
                         if(Data_主属性.判断_当前目标 != null)
                         {

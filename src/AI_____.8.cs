@@ -376,6 +376,7 @@ public class AI_玉米投手 : MonoBehaviour
 
                 // Refreshes the target at the moment of release, since it may have died or moved
                 // during the wind-up.
+                if (Data_主属性.判断_当前目标 != null && 判断_目标判断(Data_主属性.判断_当前目标) == false) Data_主属性.判断_当前目标 = null;
                 更新_目标集判断();
                 输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
 

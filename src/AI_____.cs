@@ -92,14 +92,14 @@ public class AI_僵尸鸽子 : MonoBehaviour
                 else
                 {
                     输出.输出_音效(this.音效_死亡[Random.Range(0, this.音效_死亡.Count)]);
-                }
 
-                var i = Instantiate(this.物体_死亡,
-                    this.transform.position + new Vector3(0,
-                        (this.Data_主属性.判断_高度 + this.Data_主属性.判断_身高 * 0.5f) * this.Data_主属性.属性_尺寸),
-                    Quaternion.identity);
-                i.transform.localScale = new Vector3(this.Data_主属性.属性_尺寸 * this.Data_主属性.移动_当前方向,
-                    this.Data_主属性.属性_尺寸, this.Data_主属性.属性_尺寸);
+                    var i = Instantiate(this.物体_死亡,
+                        this.transform.position + new Vector3(0,
+                            (this.Data_主属性.判断_高度 + this.Data_主属性.判断_身高 * 0.5f) * this.Data_主属性.属性_尺寸),
+                        Quaternion.identity);
+                    i.transform.localScale = new Vector3(this.Data_主属性.属性_尺寸 * this.Data_主属性.移动_当前方向,
+                        this.Data_主属性.属性_尺寸, this.Data_主属性.属性_尺寸);
+                }
             }
 
             this.Data_主属性.动画_当前动画 = "death";
@@ -490,6 +490,7 @@ public class AI_僵尸鸽子 : MonoBehaviour
                 if (this.Data_主属性.抗性_生命值 > this.Data_主属性.抗性_生命值_尸体)
                 {
                     // 先更新目標集，然後再判斷目標。
+                    if (this.Data_主属性.判断_当前目标 != null && 判断_目标判断(this.Data_主属性.判断_当前目标) == false) this.Data_主属性.判断_当前目标 = null;
                     this.更新_目标集判断();
                     //  如果目標不為空
                     if (Data_主属性.判断_当前目标 != null)

@@ -370,6 +370,7 @@ public class AI_拳击白菜 : MonoBehaviour
 
                 // Target is rescanned on the hit frame so the punch lands on whoever is nearest
                 // now.
+                if (Data_主属性.判断_当前目标 != null && 判断_目标判断(Data_主属性.判断_当前目标) == false) Data_主属性.判断_当前目标 = null;
                 更新_目标集判断();
 
                 if (Data_主属性.判断_当前目标 != null)

@@ -81,9 +81,10 @@ public class Data_地图格子 : MonoBehaviour
                 }
                 else
                 {
-                    // Removing inside a forward loop shifts the next entry into slot i, so that
-                    // entry is skipped until the next frame's pass.
+                    // Removing inside a forward loop shifts the next entry into slot i, so i steps
+                    // back to check that entry too.
                     属性_存在单位.Remove(属性_存在单位[i]);
+                    i--;
                 }
             }
         }

@@ -63,10 +63,10 @@ public class Data_单位主属性 : MonoBehaviour
 
         状态_DE_脆弱 = 0;
 
-        // Level scaling: at level 4, damage dealt is ×1.3 and damage taken is ×0.7. This
-        // overwrites the values set a few lines above.
+        // Level scaling: at level 4, damage dealt is ×1.3 and damage taken is ×0.7 of the base
+        // resistance copied above.
         状态_修正_攻击伤害 = 1f + 0.075f * 经验_等级;
-        状态_修正_伤害抗性 = 1f - 0.075f * 经验_等级;
+        状态_修正_伤害抗性 = 属性_伤害抗性 * (1f - 0.075f * 经验_等级);
 
         状态_攻击动画 = 属性_攻击动画 + 0.075f * 经验_等级;
 
@@ -906,7 +906,7 @@ public class Data_叶绿素 : MonoBehaviour
         {
             速度_X速度 = 速度_X速度 - Time.deltaTime * 临时值 * 4f;
         }
-        else
+        else if (速度_X速度 < 0)
         {
             速度_X速度 = 速度_X速度 + Time.deltaTime * 临时值 * 4f;
         }

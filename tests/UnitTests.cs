@@ -43,7 +43,7 @@ public class UnitTests
     }
 
     [Fact]
-    public void 护甲_穿透下限与非物理减半()
+    public void 护甲_穿透下限与非物理减半_基础伤害抗性()
     {
         Scene.Build();
         var 单位 = 放置(Plants.豌豆射手(), 3, Scene.列X(2));
@@ -60,6 +60,12 @@ public class UnitTests
         Assert.Equal(280, 单位.抗性_生命值);
         伤害(单位, 50, 属性: 伤害_属性类型.闪电);
         Assert.Equal(250, 单位.抗性_生命值);
+
+        // The unit's base resistance halves the hit before armour, and stays so frame after frame.
+        单位.属性_伤害抗性 = 0.5f;
+        Engine.Step();
+        伤害(单位, 100);
+        Assert.Equal(240, 单位.抗性_生命值);
     }
 
     [Fact]
