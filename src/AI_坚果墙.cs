@@ -327,51 +327,51 @@ public class AI_坚果墙 : MonoBehaviour
 
 
     //伤害输入
-    public void 事件响应_伤害(object[] A) //Obj1 = 伤害目标,  Obj2 = 伤害发出对象,  F1 = 伤害,  F2 = 推力,   Bool = 角度,   B1 = 属性类型,   B2 = 弹药类型
+    public void 事件响应_伤害(object[] A)
     {
 
 
         // Expected layout: index 1 source object, 2 damage, 3 force, 4 push, 5 direction sign, 6
         // attribute type, 7 ammo type; casts throw if the payload types differ.
-        GameObject data1 = (GameObject)A[1];//伤害目标
-        float data2 = (float)A[2];//伤害
-        float data3 = (float)A[3];//力度
-        float data4 = (float)A[4];//推力
-        float data5 = (float)A[5];//角度
-        伤害_属性类型 data6 = (伤害_属性类型)A[6];//属性类型,
-        伤害_弹药类型 data7 = (伤害_弹药类型)A[7];//弹药类型
+        GameObject 来源 = (GameObject)A[1];
+        float 伤害 = (float)A[2];//伤害
+        float 力度 = (float)A[3];//力度
+        float 击退 = (float)A[4];//推力
+        float 击退方向 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];//属性类型,
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];//弹药类型
 
 
         //护具存在时
-        float data3_Plus = 0;
+        float 防具力度 = 0;
         // While the armour piece still has health, its force resistance raises both knockback
         // thresholds.
         if (Data_主属性.抗性_防具_生命值 > 0)
         {
-            data3_Plus = Data_主属性.抗性_防具_力度;
+            防具力度 = Data_主属性.抗性_防具_力度;
         }
 
         //累计力度增加
-        Data_主属性.抗性_累计力度 += data3;
+        Data_主属性.抗性_累计力度 += 力度;
         // Over twice the resistance gives a heavy knockback with 4 times the push; over once gives
         // a light one with 2 times the push. Example: resistance 10, bonus 0, accumulated 25 gives
         // heavy; 15 gives light.
-        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + data3_Plus)*2)
+        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度)*2)
         {
-            输出.输出_击退(gameObject, data4 * 4, data5);
+            输出.输出_击退(gameObject, 击退 * 4, 击退方向);
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
             if(Data_主属性.抗性_生命值 > 0)
-            Data_主属性.移动_当前方向 = -data5;
+            Data_主属性.移动_当前方向 = -击退方向;
             Data_主属性.抗性_累计力度 = 0;
         }
-        else if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + data3_Plus && Data_主属性.动画_当前动画 != "bhit")
+        else if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + 防具力度 && Data_主属性.动画_当前动画 != "bhit")
         {
-            输出.输出_击退(gameObject, data4 * 2, data5);
+            输出.输出_击退(gameObject, 击退 * 2, 击退方向);
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
             if (Data_主属性.抗性_生命值 > 0)
-                Data_主属性.移动_当前方向 = -data5;
+                Data_主属性.移动_当前方向 = -击退方向;
             Data_主属性.抗性_累计力度 = 0;
         }
 
