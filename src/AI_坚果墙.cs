@@ -78,7 +78,7 @@ public class AI_坚果墙 : MonoBehaviour
     }
     public void 更新_状态更新()
     {
-        float egmodel = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 
 
         //移动方向
@@ -137,24 +137,24 @@ public class AI_坚果墙 : MonoBehaviour
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
 
-            int egmodel = 0;
+            int 动画变体 = 0;
             switch (Data_主属性.动画_播放动画)
             {
 
-                case ("death"): egmodel = Random.Range(0, 1); break;
-                case ("bhit"): egmodel = Random.Range(0, 1); break;
-                case ("hit"): egmodel = Random.Range(0, 1); break;
+                case ("death"): 动画变体 = Random.Range(0, 1); break;
+                case ("bhit"): 动画变体 = Random.Range(0, 1); break;
+                case ("hit"): 动画变体 = Random.Range(0, 1); break;
             }
 
-            bool egmodel2 = false;
+            bool 动画循环 = false;
             // Looping clips are idle, walk and stun; hit, death and intro clips end through their
             // events.
             if (Data_主属性.动画_播放动画 == "idle" || Data_主属性.动画_播放动画 == "walk" || Data_主属性.动画_播放动画 == "yj")
-                egmodel2 = true;
+                动画循环 = true;
 
-            var egmodel3 = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + egmodel.ToString(), egmodel2);
+            var 动画轨道 = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + 动画变体.ToString(), 动画循环);
             if (Data_主属性.动画_播放动画 == "hit" || Data_主属性.动画_播放动画 == "bhit"|| Data_主属性.动画_播放动画 == "yj")
-                egmodel3.MixDuration = 0.05f;
+                动画轨道.MixDuration = 0.05f;
 
         }
         switch (Data_主属性.动画_播放动画)
