@@ -82,7 +82,7 @@ public class AI_土豆地雷 : MonoBehaviour
     //状态
     public void 更新_状态更新()
     {
-        float egmodel = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 
         //移动方向
         if (Data_主属性.动画_当前动画 == "walk" || Data_主属性.动画_当前动画 == "idle" || Data_主属性.动画_当前动画 == "attack")
@@ -94,7 +94,7 @@ public class AI_土豆地雷 : MonoBehaviour
             // The arm timer grows with frame time scaled by global, attack animation and game
             // speed multipliers, so slowing effects or game speed changes delay surfacing.
             if (Data_主属性.攻击_间隔 < Data_主属性.攻击_间隔上限)
-                Data_主属性.攻击_间隔 += Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * egmodel;
+                Data_主属性.攻击_间隔 += Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * 游戏速度;
             // Once armed the surfacing animation "ct" is requested every frame until its CT_END
             // event sets the surfaced flag.
             if (Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限)
@@ -198,27 +198,27 @@ public class AI_土豆地雷 : MonoBehaviour
 
             // Random.Range with integer bounds excludes the upper bound, so Range(0, 1) always
             // returns 0 and the Spine clip name always ends in "0", e.g. "attack0".
-            int egmodel = 0;
+            int 动画变体 = 0;
             switch (Data_主属性.动画_播放动画)
             {
 
-                case ("attack"): egmodel = Random.Range(0, 1); break;
-                case ("death"): egmodel = Random.Range(0, 1); break;
-                case ("bhit"): egmodel = Random.Range(0, 1); break;
-                case ("hit"): egmodel = Random.Range(0, 1); break;
+                case ("attack"): 动画变体 = Random.Range(0, 1); break;
+                case ("death"): 动画变体 = Random.Range(0, 1); break;
+                case ("bhit"): 动画变体 = Random.Range(0, 1); break;
+                case ("hit"): 动画变体 = Random.Range(0, 1); break;
             }
 
-            bool egmodel2 = false;
+            bool 动画循环 = false;
             // Only idle and surfaced waiting clips loop; attack, surfacing and intro play once and
             // report completion through Spine events.
             if (Data_主属性.动画_播放动画 == "idle"
                 || Data_主属性.动画_播放动画 == "ct_idle"
                 || Data_主属性.动画_播放动画 == "ct_attackredy")
-                egmodel2 = true;
+                动画循环 = true;
 
-            var egmodel3 = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + egmodel.ToString(), egmodel2);
+            var 动画轨道 = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + 动画变体.ToString(), 动画循环);
             if(Data_主属性.动画_播放动画 == "attack")
-                egmodel3.MixDuration = 0.05f;
+                动画轨道.MixDuration = 0.05f;
 
         }
 
