@@ -22,18 +22,18 @@ public class AI_土豆地雷 : MonoBehaviour
     void Start()
     {
         //管理器获取
-        Manager_游戏管理器 manager_Ga = Manager_游戏管理器.GetManager;
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
         //检测置入
-        if (manager_Ga != null)
+        if (游戏管理器 != null)
         {
             // Each unit starts its repeating target scan at a shared, advancing offset so scans of
             // many units are spread over time instead of all firing on the same frame.
-            InvokeRepeating("更新_目标集判断", manager_Ga.检测单位_时间点, manager_Ga.检测单位_时间间隔);
-            manager_Ga.检测单位_时间点 += Time.deltaTime;
+            InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点 += Time.deltaTime;
             // The shared offset wraps back to zero past its upper limit, so start delays stay
             // within that bound.
-            if (manager_Ga.检测单位_时间点 > manager_Ga.检测单位_时间上限)
-                manager_Ga.检测单位_时间点 = 0;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限)
+                游戏管理器.检测单位_时间点 = 0;
         }
 
         // Only a fresh placement outside sandbox mode plays the "redy" intro; units already
@@ -393,7 +393,7 @@ public class AI_土豆地雷 : MonoBehaviour
     private void 爆炸()
     {
         //管理器获取
-        Manager_游戏管理器 manager_Ga = Manager_游戏管理器.GetManager;
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
 
 
 
@@ -409,8 +409,8 @@ public class AI_土豆地雷 : MonoBehaviour
         // The lane list is copied so damage callbacks that change the lane list cannot break the
         // loop.
         List<Data_单位主属性> 攻击集 = new List<Data_单位主属性>();
-        if (manager_Ga.单位集_获取(Data_主属性.判断_行) != null)
-            攻击集.AddRange(manager_Ga.单位集_获取(Data_主属性.判断_行));
+        if (游戏管理器.单位集_获取(Data_主属性.判断_行) != null)
+            攻击集.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行));
 
         for (int i = 0; i < 攻击集.Count; i++)
         {
@@ -418,33 +418,33 @@ public class AI_土豆地雷 : MonoBehaviour
             {
                 if (判断_目标判断_范围(攻击集[i]))
                 {
-                    float egmodel;
+                    float 击退方向;
                     // Knockback direction points away from the mine; a unit at exactly the same x
                     // is pushed left (-1).
                     if (攻击集[i].transform.position.x > transform.position.x)
-                        egmodel = 1;
+                        击退方向 = 1;
                     else
-                        egmodel = -1;
+                        击退方向 = -1;
 
                     // Force and knockback vary by 0.75 to 1.25 per target; damage itself is not
                     // randomised.
-                    float egmodel3 = Random.Range(0.75f,1.25f);
-                    输出.输出_伤害(攻击集[i].gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * egmodel3, Data_主属性.攻击_击退 * egmodel3, egmodel, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                    float 随机系数 = Random.Range(0.75f,1.25f);
+                    输出.输出_伤害(攻击集[i].gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 随机系数, Data_主属性.攻击_击退 * 随机系数, 击退方向, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
 
 
                 }
                 if (判断_目标判断_大范围(攻击集[i]))
                 {
-                    float egmodel;
+                    float 击退方向;
                     if (攻击集[i].transform.position.x > transform.position.x)
-                        egmodel = 1;
+                        击退方向 = 1;
                     else
-                        egmodel = -1;
+                        击退方向 = -1;
 
-                    float egmodel3 = Random.Range(0.75f, 1.25f);
+                    float 随机系数 = Random.Range(0.75f, 1.25f);
                     // The wide hit deals 15 percent of the full damage, e.g. 100 base gives 15,
                     // with no armour break or penetration, and adds a stun of 4.
-                    输出.输出_伤害(攻击集[i].gameObject, gameObject, ((Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害)*0.15f, Data_主属性.攻击_力度 * egmodel3, Data_主属性.攻击_击退 * egmodel3, egmodel, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, 0f, 0f);
+                    输出.输出_伤害(攻击集[i].gameObject, gameObject, ((Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害)*0.15f, Data_主属性.攻击_力度 * 随机系数, Data_主属性.攻击_击退 * 随机系数, 击退方向, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, 0f, 0f);
                     输出.输出_状态(攻击集[i], "晕厥", 4);
                 }
 
