@@ -355,10 +355,10 @@ public class AI_向日葵 : MonoBehaviour
     }
     public void 事件响应_伤害(System.Object[] A)
     {
-        // Expects the payload as source, range, force, knockback, knockback direction, damage type
+        // Expects the payload as source, damage, force, knockback, knockback direction, damage type
         // and ammo type at indexes 1 to 7; index 0 is not read here.
-        GameObject 来源目标 = (GameObject)A[1];
-        float 伤害范围 = (float)A[2];
+        GameObject 来源 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
         float 力度 = (float)A[3];
         float 击退 = (float)A[4];
         float 击退方向 = (float)A[5];
