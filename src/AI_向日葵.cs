@@ -133,33 +133,33 @@ public class AI_向日葵 : MonoBehaviour
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
-            int Num = 0;
+            int 动画变体 = 0;
             switch (Data_主属性.动画_播放动画)
             {
                 case "death":
                     // Range with int bounds excludes the maximum, so these always yield 0 and "cp"
                     // yields 0 or 1; clip names are the animation name plus this suffix, such as
                     // "hit0" or "cp1".
-                    Num = UnityEngine.Random.Range(0, 1);
+                    动画变体 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "bhit":
-                    Num = UnityEngine.Random.Range(0, 1);
+                    动画变体 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "hit":
-                    Num = UnityEngine.Random.Range(0, 1);
+                    动画变体 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "cp":
-                    Num = UnityEngine.Random.Range(0, 2);
+                    动画变体 = UnityEngine.Random.Range(0, 2);
                     break;
             }
-            bool Bool = false;
+            bool 动画循环 = false;
             // Only idle and yj loop; every other clip plays once and hands control back through
             // its *_END event.
             if (Data_主属性.动画_播放动画 == "idle" || Data_主属性.动画_播放动画 == "yj")
             {
-                Bool = true;
+                动画循环 = true;
             }
-            Spine.TrackEntry Track = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + Num, Bool);
+            Spine.TrackEntry Track = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + 动画变体, 动画循环);
             if (Data_主属性.动画_播放动画 == "hit" || Data_主属性.动画_播放动画 == "bhit") 
             {
                 // A short mix makes hit reactions snap in instead of blending slowly from the
