@@ -55,16 +55,16 @@ public class AI_咖啡豆 : MonoBehaviour
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
-            int Num = 0;
+            int 动画变体 = 0;
             switch (Data_主属性.动画_播放动画)
             {
                 case "redy":
-                    Num = UnityEngine.Random.Range(0, 1);
+                    动画变体 = UnityEngine.Random.Range(0, 1);
                     break;
             }
-            bool Bool = false;
+            bool 动画循环 = false;
             // The clip never loops, so the plant relies on its DEATH_END event to disappear.
-            Spine.TrackEntry Track = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + Num, Bool);
+            Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + 动画变体, 动画循环);
         }
         if (Data_主属性.动画_播放动画 == "redy")
         {
@@ -119,7 +119,7 @@ public class AI_咖啡豆 : MonoBehaviour
                 Destroy(gameObject);
                 break;
             case "ATTACK":
-                Manager_游戏管理器 GM = Manager_游戏管理器.GetManager;
+                Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
                 if (音效_攻击.Count > 0)
                 {
                     输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
@@ -127,9 +127,9 @@ public class AI_咖啡豆 : MonoBehaviour
                 List<Data_单位主属性> 范围集 = new List<Data_单位主属性>();
                 // The row list is copied so changes made to it while waking units do not disturb
                 // this loop.
-                if (GM.单位集_获取(Data_主属性.判断_行) != null)
+                if (游戏管理器.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    范围集.AddRange(GM.单位集_获取(Data_主属性.判断_行));
+                    范围集.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行));
                 }
                 for (int i = 0; i < 范围集.Count; i++)
                 {
