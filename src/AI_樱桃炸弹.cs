@@ -57,7 +57,7 @@ public class AI_樱桃炸弹 : MonoBehaviour
 
     public void 更新_状态更新()
     {
-        float SpeedTemp = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 
         if (Data_主属性.动画_当前动画 == "walk" || Data_主属性.动画_当前动画 == "idle" || Data_主属性.动画_当前动画 == "attack")
         {
@@ -167,7 +167,7 @@ public class AI_樱桃炸弹 : MonoBehaviour
     {
         Manager_镜头管理器.GetMannger.震动(0.4f);
 
-        Manager_游戏管理器 GM = Manager_游戏管理器.GetManager;
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
 
         if (音效_攻击.Count > 0)
         {
@@ -177,19 +177,19 @@ public class AI_樱桃炸弹 : MonoBehaviour
         List<Data_单位主属性> Data_单位List = new List<Data_单位主属性>();
 
         // Lane lists can be null at the edges, so each lane is checked before it is added.
-        if (GM.单位集_获取(Data_主属性.判断_行) != null)
+        if (游戏管理器.单位集_获取(Data_主属性.判断_行) != null)
         {
-            Data_单位List.AddRange(GM.单位集_获取(Data_主属性.判断_行));
+            Data_单位List.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行));
         }
 
-        if (GM.单位集_获取(Data_主属性.判断_行 + 1) != null)
+        if (游戏管理器.单位集_获取(Data_主属性.判断_行 + 1) != null)
         {
-            Data_单位List.AddRange(GM.单位集_获取(Data_主属性.判断_行 + 1));
+            Data_单位List.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行 + 1));
         }
 
-        if (GM.单位集_获取(Data_主属性.判断_行 - 1) != null)
+        if (游戏管理器.单位集_获取(Data_主属性.判断_行 - 1) != null)
         {
-            Data_单位List.AddRange(GM.单位集_获取(Data_主属性.判断_行 - 1));
+            Data_单位List.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行 - 1));
         }
 
         for (int I = 0; I < Data_单位List.Count; I++)
@@ -197,21 +197,21 @@ public class AI_樱桃炸弹 : MonoBehaviour
             // List entries can be null, so they are skipped.
             if (Data_单位List[I] != null && 判断_目标判断_范围(Data_单位List[I]))
             {
-                float 前进方向;
+                float 击退方向;
                 // Knockback pushes away from the bomb's x position; a unit level with it is pushed
                 // to -1.
                 if (Data_单位List[I].transform.position.x > transform.position.x)
                 {
-                    前进方向 = 1;
+                    击退方向 = 1;
                 }
                 else
                 {
-                    前进方向 = -1;
+                    击退方向 = -1;
                 }
 
-                float 久等 = Random.Range(0.75f, 1.25f);
+                float 随机系数 = Random.Range(0.75f, 1.25f);
 
-                输出.输出_伤害(Data_单位List[I].gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 久等, Data_主属性.攻击_击退 * 久等, 前进方向, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                输出.输出_伤害(Data_单位List[I].gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 随机系数, Data_主属性.攻击_击退 * 随机系数, 击退方向, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
 
                 // Every enemy hit is stunned for 4 and marked for ash death.
                 输出.输出_状态(Data_单位List[I], "晕厥", 4f);
@@ -219,7 +219,7 @@ public class AI_樱桃炸弹 : MonoBehaviour
             }
         }
 
-        GameObject 爆炸物 = Instantiate(物体_爆炸, transform.position, Quaternion.identity);
+        Instantiate(物体_爆炸, transform.position, Quaternion.identity);
 
         // The bomb is destroyed in the same call that deals the damage.
         Destroy(gameObject);
