@@ -202,8 +202,8 @@ public class AI_磁力菇 : MonoBehaviour
                     Bone Bone = Data_主属性.Data_Ske.Skeleton.FindBone("头部节点");
                     // Catch point is the head bone's X, mirrored by facing and scaled by size, at
                     // the unit's own ground Y; the item ends the pull once within 0.5 of it.
-                    Vector3 DIZ = new Vector3((Data_主属性.transform.position + new Vector3(Bone.WorldX * Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Bone.WorldY * Data_主属性.属性_尺寸)).x, Data_主属性.transform.position.y);
-                    if (Vector3.Distance(DIZ, Data_铁制品.transform.position) < 0.5f)
+                    Vector3 目标点 = new Vector3((Data_主属性.transform.position + new Vector3(Bone.WorldX * Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Bone.WorldY * Data_主属性.属性_尺寸)).x, Data_主属性.transform.position.y);
+                    if (Vector3.Distance(目标点, Data_铁制品.transform.position) < 0.5f)
                     {
                         if (Data_主属性.动画_当前动画 != "xq_end")
                         {
@@ -392,31 +392,31 @@ public class AI_磁力菇 : MonoBehaviour
             // Row 0 means no row is assigned, so no scan is made.
             if (Data_主属性.判断_行 != 0)
             {
-                Manager_游戏管理器 go = Manager_游戏管理器.GetManager;
+                Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
                 List<Data_单位主属性> 当前判断总集 = new List<Data_单位主属性>();
                 // Rows from 判断_行-2 to 判断_行+2 are gathered; 单位集_获取 may return null for a row, which
                 // is skipped.
-                List<Data_单位主属性> 目标集 = go.单位集_获取(Data_主属性.判断_行);
+                List<Data_单位主属性> 目标集 = 游戏管理器.单位集_获取(Data_主属性.判断_行);
                 if (目标集 != null)
                 {
                     当前判断总集.AddRange(目标集);
                 }
-                List<Data_单位主属性> 目标集_1 = go.单位集_获取(Data_主属性.判断_行 + 1);
+                List<Data_单位主属性> 目标集_1 = 游戏管理器.单位集_获取(Data_主属性.判断_行 + 1);
                 if (目标集_1 != null)
                 {
                     当前判断总集.AddRange(目标集_1);
                 }
-                List<Data_单位主属性> 目标集_2 = go.单位集_获取(Data_主属性.判断_行 + 2);
+                List<Data_单位主属性> 目标集_2 = 游戏管理器.单位集_获取(Data_主属性.判断_行 + 2);
                 if (目标集_2 != null)
                 {
                     当前判断总集.AddRange(目标集_2);
                 }
-                List<Data_单位主属性> 目标集_N1 = go.单位集_获取(Data_主属性.判断_行 - 1);
+                List<Data_单位主属性> 目标集_N1 = 游戏管理器.单位集_获取(Data_主属性.判断_行 - 1);
                 if (目标集_N1 != null)
                 {
                     当前判断总集.AddRange(目标集_N1);
                 }
-                List<Data_单位主属性> 目标集_N2 = go.单位集_获取(Data_主属性.判断_行 - 2);
+                List<Data_单位主属性> 目标集_N2 = 游戏管理器.单位集_获取(Data_主属性.判断_行 - 2);
                 if (目标集_N2 != null)
                 {
                     当前判断总集.AddRange(目标集_N2);
@@ -506,41 +506,41 @@ public class AI_磁力菇 : MonoBehaviour
                 {
                     if (UnityEngine.Random.Range(0, 2) == 1)
                     {
-                        Manager_游戏管理器 go = Manager_游戏管理器.GetManager;
+                        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
                         List<Data_单位主属性> 当前判断总集 = new List<Data_单位主属性>();
-                        List<Data_单位主属性> 目标集 = go.单位集_获取(Data_主属性.判断_行);
+                        List<Data_单位主属性> 目标集 = 游戏管理器.单位集_获取(Data_主属性.判断_行);
                         if (目标集 != null)
                         {
                             当前判断总集.AddRange(目标集);
                         }
-                        Data_单位主属性 mData = null;
+                        Data_单位主属性 同伴 = null;
                         for (int i = 0; i < 当前判断总集.Count; i++)
                         {
                             if (当前判断总集[i] != null)
                             {
                                 if (判断_目标判断_磁力菇(当前判断总集[i]) == true)
                                 {
-                                    mData = 当前判断总集[i];
+                                    同伴 = 当前判断总集[i];
                                 }
                             }
                         }
-                        if (mData != null)
+                        if (同伴 != null)
                         {
                             // Both units turn to face each other and restart "ct" together.
-                            if (mData.transform.position.x > transform.position.x)
+                            if (同伴.transform.position.x > transform.position.x)
                             {
-                                mData.移动_当前方向 = -1;
+                                同伴.移动_当前方向 = -1;
                                 Data_主属性.移动_当前方向 = 1;
                             }
                             else
                             {
-                                mData.移动_当前方向 = 1;
+                                同伴.移动_当前方向 = 1;
                                 Data_主属性.移动_当前方向 = -1;
                             }
                             Data_主属性.动画_播放动画 = "";
                             Data_主属性.动画_当前动画 = "ct";
-                            mData.动画_播放动画 = "";
-                            mData.动画_当前动画 = "ct";
+                            同伴.动画_播放动画 = "";
+                            同伴.动画_当前动画 = "ct";
                         }
                         else
                         {
@@ -571,50 +571,50 @@ public class AI_磁力菇 : MonoBehaviour
     }
     public void 事件响应_伤害(object[] A)//受到伤害
     {
-        GameObject Attacker = (GameObject)A[1];//伤害来源对象
-        float GivenDamage = (float)A[2];//物理伤害值
-        float Power = (float)A[3];//击退力度
-        float ForceX = (float)A[4];//击退方向
-        float Y = (float)A[5];//击退高度
+        GameObject 来源 = (GameObject)A[1];//伤害来源对象
+        float 伤害 = (float)A[2];//物理伤害值
+        float 力度 = (float)A[3];//击退力度
+        float 击退 = (float)A[4];//击退量
+        float 方向 = (float)A[5];//击退方向(±1)
         伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
         伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
-        float Daoa = 0;
+        float 防具力度 = 0;
         // Living armour adds its own knockback resistance to the threshold.
         if (Data_主属性.抗性_防具_生命值 > 0)
         {
-            Daoa += Data_主属性.抗性_防具_力度;
+            防具力度 += Data_主属性.抗性_防具_力度;
         }
-        Data_主属性.抗性_累计力度 += Power;
+        Data_主属性.抗性_累计力度 += 力度;
         // A unit busy pulling is never knocked back, though the force still adds up and later
         // decays.
         if (Data_主属性.动画_当前动画 != "xq" && Data_主属性.动画_当前动画 != "xq_end")
         {
             // Force above twice the threshold gives a heavy hit with 4x push, wakes the unit and
             // resets the total, so the light-hit check below will not fire too.
-            if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + Daoa) * 2)
+            if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度) * 2)
             {
-                输出.输出_击退(gameObject, ForceX * 4, Y);
+                输出.输出_击退(gameObject, 击退 * 4, 方向);
                 Data_主属性.动画_播放动画 = "";
                 Data_主属性.动画_当前动画 = "bhit";
                 if (Data_主属性.抗性_生命值 > 0)
                 {
-                    Data_主属性.移动_当前方向 = -Y;
+                    Data_主属性.移动_当前方向 = -方向;
                     //转向
                 }
                 Data_主属性.抗性_累计力度 = 0;
                 Data_主属性.状态_蘑菇睡觉 = false;
             }
-            if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + Daoa))
+            if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度))
             {
                 // A light hit is ignored while sleeping or already in a heavy hit.
                 if (Data_主属性.动画_当前动画 != "bhit" && Data_主属性.动画_当前动画 != "sj")
                 {
-                    输出.输出_击退(gameObject, ForceX * 2, Y);
+                    输出.输出_击退(gameObject, 击退 * 2, 方向);
                     Data_主属性.动画_播放动画 = "";
                     Data_主属性.动画_当前动画 = "hit";
                     if (Data_主属性.抗性_生命值 > 0)
                     {
-                        Data_主属性.移动_当前方向 = -Y;
+                        Data_主属性.移动_当前方向 = -方向;
                         //转向
                     }
                     Data_主属性.抗性_累计力度 = 0;
