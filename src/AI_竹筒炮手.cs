@@ -419,17 +419,13 @@
  
      public void 事件响应_伤害(object[] A)
      {
-         _ = (GameObject)A[1]; 
-         _ = (float)A[2]; 
-         var A_伤害 = (float)A[3]; 
-         var A_力度 = (float)A[4]; 
+         var A_力度 = (float)A[3]; 
+         var A_击退 = (float)A[4]; 
          var A_方向 = (float)A[5]; 
-         _ = (伤害_属性类型)A[6];
-         _ = (伤害_弹药类型)A[7];
          
-         // Impact accumulates by the damage amount. The 力度 value only sets how far the unit is
+         // Impact accumulates by the force (力度). The 击退 value only sets how far the unit is
          // knocked back.
-         Data_主属性.抗性_累计力度 += A_伤害;
+         Data_主属性.抗性_累计力度 += A_力度;
          
          float T_防具 = 0f;
          // Armor adds its impact resistance only while the armor still has health.
@@ -442,7 +438,7 @@
          // impact to 0, which also stops the light hit below from triggering on the same call.
          if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + T_防具) * 2)
          {
-             输出.输出_击退(gameObject, A_力度 * 4, A_方向);
+             输出.输出_击退(gameObject, A_击退 * 4, A_方向);
              Data_主属性.动画_播放动画 = "";
              Data_主属性.动画_当前动画 = "bhit";
              if (Data_主属性.抗性_生命值 > 0)
@@ -455,7 +451,7 @@
  
          if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + T_防具) && Data_主属性.动画_当前动画 != "bhit")
          {
-             输出.输出_击退(gameObject, A_力度 * 2, A_方向);
+             输出.输出_击退(gameObject, A_击退 * 2, A_方向);
              Data_主属性.动画_播放动画 = "";
              Data_主属性.动画_当前动画 = "hit";
              if (Data_主属性.抗性_生命值 > 0)
