@@ -266,14 +266,14 @@
          {
              if (Data_主属性.判断_行 != 0)
              {
-                 var A_敌对单位 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-                 for (int i = 0; i < A_敌对单位.Count; i++)
+                 var A_单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+                 for (int i = 0; i < A_单位集.Count; i++)
                  {
-                     if (A_敌对单位[i] != null)
+                     if (A_单位集[i] != null)
                      {
-                         if (判断_目标判断(A_敌对单位[i]))
+                         if (判断_目标判断(A_单位集[i]))
                          {
-                             Data_主属性.判断_当前目标 = A_敌对单位[i];
+                             Data_主属性.判断_当前目标 = A_单位集[i];
                              // The first valid unit in list order wins. This is not necessarily
                              // the nearest one.
                              return;
@@ -345,42 +345,42 @@
                  输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
          
                  // The muzzle sits 1.75 scaled units in front of the cannon.
-                 var A_当前物体 = Instantiate(物体_子弹, transform.position + new Vector3(Data_主属性.移动_当前方向 * 1.75f * Data_主属性.属性_尺寸, 0, 0), Quaternion.identity).GetComponent<Data_子弹主属性>();
-                 A_当前物体.判断_阵营 = Data_主属性.判断_阵营;
+                 var A_子弹 = Instantiate(物体_子弹, transform.position + new Vector3(Data_主属性.移动_当前方向 * 1.75f * Data_主属性.属性_尺寸, 0, 0), Quaternion.identity).GetComponent<Data_子弹主属性>();
+                 A_子弹.判断_阵营 = Data_主属性.判断_阵营;
  
-                 A_当前物体.判断_主人 = Data_主属性;
+                 A_子弹.判断_主人 = Data_主属性;
          
-                 输出.输出_阵营_子弹(A_当前物体, A_当前物体.判断_阵营);
+                 输出.输出_阵营_子弹(A_子弹, A_子弹.判断_阵营);
  
-                 A_当前物体.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
+                 A_子弹.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
  
                  // One random roll scales both knockback and impact, so the two vary together.
                  var T_随机 = Random.Range(0.75f, 1.25f);
-                 A_当前物体.攻击_击退 = Data_主属性.攻击_击退 * T_随机;
+                 A_子弹.攻击_击退 = Data_主属性.攻击_击退 * T_随机;
  
-                 A_当前物体.攻击_力度 = Data_主属性.攻击_力度 * T_随机;
+                 A_子弹.攻击_力度 = Data_主属性.攻击_力度 * T_随机;
  
-                 A_当前物体.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
+                 A_子弹.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
  
-                 A_当前物体.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
+                 A_子弹.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
  
-                 A_当前物体.判断_行 = Data_主属性.判断_行;
+                 A_子弹.判断_行 = Data_主属性.判断_行;
  
                  // A projectile with 1 health is removed by any single point of damage.
-                 A_当前物体.抗性_生命值 = 1;
-                 A_当前物体.抗性_生命值_上限 = 1;
+                 A_子弹.抗性_生命值 = 1;
+                 A_子弹.抗性_生命值_上限 = 1;
  
-                 A_当前物体.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
-                 A_当前物体.移动_移动速度 = 18;
-                 A_当前物体.移动_前进方向 = Data_主属性.移动_当前方向;
+                 A_子弹.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
+                 A_子弹.移动_移动速度 = 18;
+                 A_子弹.移动_前进方向 = Data_主属性.移动_当前方向;
  
                  // The projectile flies 1.5 scaled units above the cannon's own height.
-                 A_当前物体.判断_高度 = Data_主属性.判断_高度 + 1.5f * Data_主属性.属性_尺寸;
+                 A_子弹.判断_高度 = Data_主属性.判断_高度 + 1.5f * Data_主属性.属性_尺寸;
          
-                 A_当前物体.碰撞_碰撞箱上位置 = transform.position.x - Data_主属性.移动_当前方向 * 0.75f;
-                 A_当前物体.更新_碰撞箱更新();
+                 A_子弹.碰撞_碰撞箱上位置 = transform.position.x - Data_主属性.移动_当前方向 * 0.75f;
+                 A_子弹.更新_碰撞箱更新();
          
-                 A_当前物体.transform.localScale = new Vector3(Data_主属性.移动_当前方向,1, 1) * Data_主属性.属性_尺寸;
+                 A_子弹.transform.localScale = new Vector3(Data_主属性.移动_当前方向,1, 1) * Data_主属性.属性_尺寸;
                  break;
              }
  
@@ -399,8 +399,7 @@
              case "IDLE_END":
                  // Range(1,10) returns 1 to 9, so each idle loop has a 1 in 9 chance of playing
                  // the "cp" flourish.
-                 int A = Random.Range(1, 10);
-                 if (A == 1)
+                 if (Random.Range(1, 10) == 1)
                  {
                      Data_主属性.动画_播放动画 = "";
                      Data_主属性.动画_当前动画 = "cp";
