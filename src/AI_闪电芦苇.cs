@@ -51,8 +51,8 @@ public class AI_闪电芦苇 : MonoBehaviour
         if (!Data_主属性.状态_初始化 && !Manager_UI管理器.GetManager.沙盒_沙盒模式)
         {
             Data_主属性.动画_当前动画 = "redy";
-            var des = Manager_UI管理器.GetManager;
-            if (des != null && des.被动技能_晋升)
+            var UI管理器 = Manager_UI管理器.GetManager;
+            if (UI管理器 != null && UI管理器.被动技能_晋升)
             {
                 // With 晋升 active, experience gain is multiplied by 1.3. A gain of 10 becomes 13.
                 Data_主属性.经验_经验获取 = Data_主属性.经验_经验获取 * 1.3f;
@@ -594,7 +594,7 @@ public class AI_闪电芦苇 : MonoBehaviour
     #region 事件响应_伤害
     public void 事件响应_伤害(object[] A)
     {
-        GameObject 伤害物体 = (GameObject)A[1];
+        GameObject 来源 = (GameObject)A[1];
         float 伤害值 = (float)A[2];
         float 攻击力度 = (float)A[3];
         float 攻击击退 = (float)A[4];
