@@ -578,10 +578,10 @@ public class AI_普通僵尸 : MonoBehaviour
     {
         // Expects at least eight entries; entries 1 to 7 are source, damage, impact, knockback,
         // knockback direction, damage type and ammo type. Entry 0 is not read here.
-        GameObject _目标 = (GameObject)A[1];
-        float _力度 = (float)A[2];
-        float _累计力度 = (float)A[3];
-        float _击退力度 = (float)A[4];
+        GameObject _来源 = (GameObject)A[1];
+        float _伤害 = (float)A[2];
+        float _力度 = (float)A[3];
+        float _击退 = (float)A[4];
         float _击退方向 = (float)A[5];
         伤害_属性类型 _属性类型 = (伤害_属性类型)A[6];
         伤害_弹药类型 _弹药类型 = (伤害_弹药类型)A[7];
@@ -600,12 +600,12 @@ public class AI_普通僵尸 : MonoBehaviour
             }
         }
 
-        Data_主属性.抗性_累计力度 += _累计力度;
+        Data_主属性.抗性_累计力度 += _力度;
         // Impact beyond twice the threshold gives the heavy stagger with four times the knockback;
         // this check comes first so a large hit does not also trigger the light one.
         if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + _防具力度) * 2)
         {
-            输出.输出_击退(gameObject,_击退力度 * 4,_击退方向);
+            输出.输出_击退(gameObject,_击退 * 4,_击退方向);
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
             if(Data_主属性.抗性_生命值>0)
@@ -623,7 +623,7 @@ public class AI_普通僵尸 : MonoBehaviour
             // A light hit never cuts short a heavy stagger already playing.
             if (Data_主属性.动画_当前动画 != "bhit")
             {
-                输出.输出_击退(gameObject,_击退力度 *2, _击退方向);
+                输出.输出_击退(gameObject,_击退 *2, _击退方向);
                 Data_主属性.动画_播放动画 = "";
                 Data_主属性.动画_当前动画 = "hit";
                 if (Data_主属性.抗性_生命值 > 0)
