@@ -119,8 +119,7 @@ public class AI_旗帜僵尸 : MonoBehaviour
                 GameObject 物体 = Instantiate(物体_电击死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
                 物体.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
 
-                Data_灰烬动画主属性 动画 = 物体.GetComponent<Data_灰烬动画主属性>();
-                动画.属性_落地Y = transform.position.y;
+                物体.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
 
                 Destroy(gameObject);
             }
@@ -129,8 +128,7 @@ public class AI_旗帜僵尸 : MonoBehaviour
                 GameObject 物体 = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
                 物体.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
 
-                Data_灰烬动画主属性 动画 = 物体.GetComponent<Data_灰烬动画主属性>();
-                动画.属性_落地Y = transform.position.y;
+                物体.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
 
                 Destroy(gameObject);
             }
@@ -609,8 +607,8 @@ public class AI_旗帜僵尸 : MonoBehaviour
                         更新_目标集判断();
                         if (Data_主属性.判断_当前目标 != null)
                         {
-                            float 状态 = UnityEngine.Random.Range(0.75f, 1.25f);
-                            输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 状态, Data_主属性.攻击_击退 * 状态, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                            float 随机系数 = UnityEngine.Random.Range(0.75f, 1.25f);
+                            输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 随机系数, Data_主属性.攻击_击退 * 随机系数, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
 
                             输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
                         }
@@ -636,54 +634,54 @@ public class AI_旗帜僵尸 : MonoBehaviour
     /// <param name="A"></param>
     public void 事件响应_伤害(object[] A)
     {
-        GameObject Sender = (GameObject)A[1];
-        float Damage = (float)A[2];
-        float Power = (float)A[3];
-        float Force = (float)A[4];
-        float Hvxf = (float)A[5];
+        GameObject 来源 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
         伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
-        伤害_弹药类型 飞行类型 = (伤害_弹药类型)A[7];
-        float 铁制品 = 0;
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
+        float 防具力度 = 0;
 
         if (Data_主属性.抗性_防具_生命值 > 0)
         {
-            铁制品 = Data_主属性.抗性_防具_力度;
-            if (属性类型 == 伤害_属性类型.物理 || 飞行类型 == 伤害_弹药类型.射击)
+            防具力度 = Data_主属性.抗性_防具_力度;
+            if (属性类型 == 伤害_属性类型.物理 || 弹药类型 == 伤害_弹药类型.射击)
             {
                 if (音效_防具.Count > 0)
                     输出.输出_音效(音效_防具[UnityEngine.Random.Range(0, 音效_防具.Count)]);
             }
         }
 
-        Data_主属性.抗性_累计力度 += Power;
+        Data_主属性.抗性_累计力度 += 力度;
 
         // A pile-up above twice the poise threshold gives the heavy reaction: a 4x push-back and
         // "bhit". Armour that still has life adds its own poise to the threshold. The accumulator
         // is reset, so the next check cannot also fire.
-        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 铁制品) * 2)
+        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度) * 2)
         {
-            输出.输出_击退(gameObject, Force * 4, Hvxf);
+            输出.输出_击退(gameObject, 击退 * 4, 方向);
 
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
-            // Facing turns toward the hit source while alive. -Hvxf flips the direction the hit
+            // Facing turns toward the hit source while alive. -方向 flips the direction the hit
             // came from.
             if (Data_主属性.抗性_生命值 > 0)
-                Data_主属性.移动_当前方向 = -Hvxf;
+                Data_主属性.移动_当前方向 = -方向;
 
             Data_主属性.抗性_累计力度 = 0;
         }
         // Light reaction: above the threshold once, 2x push-back and "hit". It is skipped when
         // this same call already set "bhit". Example: poise 10 and armour poise 5 give a threshold
         // of 15, so "hit" comes above 15 and "bhit" above 30.
-        if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + 铁制品 && Data_主属性.动画_当前动画 != "bhit")
+        if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + 防具力度 && Data_主属性.动画_当前动画 != "bhit")
         {
-            输出.输出_击退(gameObject, Force * 2, Hvxf);
+            输出.输出_击退(gameObject, 击退 * 2, 方向);
 
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
             if (Data_主属性.抗性_生命值 > 0)
-                Data_主属性.移动_当前方向 = -Hvxf;
+                Data_主属性.移动_当前方向 = -方向;
 
             Data_主属性.抗性_累计力度 = 0;
         }
