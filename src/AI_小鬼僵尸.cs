@@ -81,7 +81,7 @@ public class AI_小鬼僵尸 : MonoBehaviour
                 data_断肢_胳膊.图像.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.25f);
                 data_断肢_胳膊.Y落点 = transform.position.y;
                 data_断肢_胳膊.尺寸 = Data_主属性.属性_尺寸;
-                data_断肢_胳膊.图像.localScale = new Vector3((float)Data_主属性.移动_当前方向 * data_断肢_胳膊.尺寸, data_断肢_胳膊.尺寸, data_断肢_胳膊.尺寸);
+                data_断肢_胳膊.图像.localScale = new Vector3(Data_主属性.移动_当前方向 * data_断肢_胳膊.尺寸, data_断肢_胳膊.尺寸, data_断肢_胳膊.尺寸);
             }
         }
         // 残骸死亡
@@ -97,14 +97,14 @@ public class AI_小鬼僵尸 : MonoBehaviour
             {
                 输出.输出_音效(音效_电击死亡[Random.Range(0, 音效_电击死亡.Count)]);
                 GameObject 物体_组件 = Instantiate(物体_电击死亡, transform.position + new Vector3(0f, Data_主属性.判断_高度, 0f), Quaternion.identity);
-                物体_组件.transform.localScale = new Vector3((float)Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                物体_组件.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
                 物体_组件.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                 Destroy(gameObject);
             }
             else if (Data_主属性.抗性_灰烬死亡 == true) // 灰烬死亡
             {
                 GameObject 物体_组件 = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
-                物体_组件.transform.localScale = new Vector3((float)Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                物体_组件.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
                 物体_组件.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                 Destroy(gameObject);
             }
@@ -115,7 +115,7 @@ public class AI_小鬼僵尸 : MonoBehaviour
                 Data_物体_断肢_头部.图像.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.50f);
                 Data_物体_断肢_头部.Y落点 = transform.position.y;
                 Data_物体_断肢_头部.尺寸 = Data_主属性.属性_尺寸;
-                Data_物体_断肢_头部.图像.localScale = new Vector3((float)Data_主属性.移动_当前方向 * Data_物体_断肢_头部.尺寸, Data_物体_断肢_头部.尺寸, Data_物体_断肢_头部.尺寸);
+                Data_物体_断肢_头部.图像.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_物体_断肢_头部.尺寸, Data_物体_断肢_头部.尺寸, Data_物体_断肢_头部.尺寸);
             }
         }
         // 尸体死亡
@@ -226,7 +226,7 @@ public class AI_小鬼僵尸 : MonoBehaviour
     }
     public void 更新_动画更新()
     {
-        Data_主属性.transform.localScale = new Vector3((float)Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+        Data_主属性.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
         Data_主属性.Data_Ske.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度);
 
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
