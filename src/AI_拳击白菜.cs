@@ -72,7 +72,7 @@ public class AI_拳击白菜 : MonoBehaviour
 
     public void 更新_状态更新()
     {
-        float SpeedTemp = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 
         if (Data_主属性.动画_当前动画 == "walk" || Data_主属性.动画_当前动画 == "idle")
         {
@@ -83,7 +83,7 @@ public class AI_拳击白菜 : MonoBehaviour
         {
             // Cooldown fills at the combined global, attack and game speed. At speeds of 1, 1 and
             // 2, a 1 second limit refills in 0.5 seconds.
-            Data_主属性.攻击_间隔 += Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * SpeedTemp;
+            Data_主属性.攻击_间隔 += Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * 游戏速度;
         }
 
         if (Data_主属性.判断_当前目标 != null)
@@ -234,20 +234,20 @@ public class AI_拳击白菜 : MonoBehaviour
         {
             // The target is overwritten by each candidate that beats the current one on edge
             // distance, so after the loop it holds the nearest.
-            List<Data_单位主属性> Temp = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+            List<Data_单位主属性> 单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
             int 状态_Buff_拳击白菜_Temp = 0;
 
-            for (int I = 0; I < Temp.Count; I++)
+            for (int i = 0; i < 单位集.Count; i++)
             {
-                if (Temp[I] != null)
+                if (单位集[i] != null)
                 {
-                    if (判断_目标判断(Temp[I]))
+                    if (判断_目标判断(单位集[i]))
                     {
-                        Data_主属性.判断_当前目标 = Temp[I];
+                        Data_主属性.判断_当前目标 = 单位集[i];
                     }
                     // Counts enemies in reach, capped at 6, then subtracts one so the main target
                     // is left out. The buff stored ranges from 0 to 5.
-                    if (判断_目标判断_范围内(Temp[I]) && 状态_Buff_拳击白菜_Temp < 6)
+                    if (判断_目标判断_范围内(单位集[i]) && 状态_Buff_拳击白菜_Temp < 6)
                     {
                         状态_Buff_拳击白菜_Temp += 1;
                     }
@@ -375,24 +375,24 @@ public class AI_拳击白菜 : MonoBehaviour
 
                 if (Data_主属性.判断_当前目标 != null)
                 {
-                    float Push = 1f;
+                    float 击退倍率 = 1f;
                     // Within 2 units of the target, knockback is tripled.
                     if(Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) < 2f)
                     {
-                        Push = 3f;
+                        击退倍率 = 3f;
                     }
 
                     // One roll of 0.75 to 1.25 scales both force and knockback of this hit.
-                    float 久等 = Random.Range(0.75f, 1.25f);
+                    float 攻击浮动 = Random.Range(0.75f, 1.25f);
 
-                    输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 久等, Data_主属性.攻击_击退 * 久等 * Push, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                    输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 攻击浮动, Data_主属性.攻击_击退 * 攻击浮动 * 击退倍率, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
 
                     // If the punch left the target at or below its corpse threshold, a zero-damage
                     // uppercut launches it with ten times its own knockback stat. Health is then
                     // set to 0 and the spell animation plays.
                     if (Data_主属性.判断_当前目标.抗性_生命值 <= Data_主属性.判断_当前目标.抗性_生命值_尸体)
                     {
-                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, 0, Data_主属性.攻击_力度 * 久等, Data_主属性.判断_当前目标.抗性_击退 * 10, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, 0, Data_主属性.攻击_力度 * 攻击浮动, Data_主属性.判断_当前目标.抗性_击退 * 10, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
 
                         Data_主属性.判断_当前目标.抗性_生命值 = 0;
 
@@ -424,11 +424,11 @@ public class AI_拳击白菜 : MonoBehaviour
     /// </summary>
     public void 事件响应_伤害(object[] A)
     {
-        GameObject To = (GameObject)A[1];
+        GameObject 来源 = (GameObject)A[1];
         float 伤害 = (float)A[2];
         float 力度 = (float)A[3];
         float 击退 = (float)A[4];
-        float 前进方向 = (float)A[5];
+        float 方向 = (float)A[5];
         伤害_属性类型 伤害类型 = (伤害_属性类型)A[6];
         伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 
@@ -449,7 +449,7 @@ public class AI_拳击白菜 : MonoBehaviour
 
                 if (Data_主属性.抗性_生命值 > 0)
                 {
-                    Data_主属性.移动_当前方向 = -前进方向;
+                    Data_主属性.移动_当前方向 = -方向;
                 }
             }
         }
@@ -460,7 +460,7 @@ public class AI_拳击白菜 : MonoBehaviour
 
             if (Data_主属性.抗性_生命值 > 0)
             {
-                Data_主属性.移动_当前方向 = -前进方向;
+                Data_主属性.移动_当前方向 = -方向;
             }
         }
     }
