@@ -26,16 +26,16 @@ public class AI_僵尸鸽子 : MonoBehaviour
 
     private void Start()
     {
-        var M = Manager_游戏管理器.GetManager;
+        var 单例_游戏管理器 = Manager_游戏管理器.GetManager;
 
-        if (M != null)
+        if (单例_游戏管理器 != null)
         {
             // Each unit starts its target scan at a shared, advancing offset, so scans are spread
             // across frames instead of all running on the same tick. The offset wraps to zero once
             // it passes the cap.
-            InvokeRepeating("更新_目标集判断", M.检测单位_时间点, M.检测单位_时间间隔);
-            M.检测单位_时间点 += Time.deltaTime;
-            if (M.检测单位_时间点 > M.检测单位_时间上限) M.检测单位_时间点 = 0;
+            InvokeRepeating("更新_目标集判断", 单例_游戏管理器.检测单位_时间点, 单例_游戏管理器.检测单位_时间间隔);
+            单例_游戏管理器.检测单位_时间点 += Time.deltaTime;
+            if (单例_游戏管理器.检测单位_时间点 > 单例_游戏管理器.检测单位_时间上限) 单例_游戏管理器.检测单位_时间点 = 0;
         }
 
         this.Data_主属性.动画_当前动画 = "fly";
@@ -71,33 +71,33 @@ public class AI_僵尸鸽子 : MonoBehaviour
                 {
                     输出.输出_音效(this.音效_电击死亡[Random.Range(0, this.音效_电击死亡.Count)]);
 
-                    var i1 = Instantiate(this.物体_电击死亡,
+                    var game = Instantiate(this.物体_电击死亡,
                         this.transform.position + new Vector3(0, this.Data_主属性.判断_高度, 0),
                         Quaternion.identity);
-                    i1.transform.localScale = new Vector3(this.Data_主属性.移动_当前方向 * this.Data_主属性.属性_尺寸,
+                    game.transform.localScale = new Vector3(this.Data_主属性.移动_当前方向 * this.Data_主属性.属性_尺寸,
                         this.Data_主属性.属性_尺寸, this.Data_主属性.属性_尺寸);
-                    i1.GetComponent<Data_灰烬动画主属性>().属性_落地Y = this.transform.position.y;
+                    game.GetComponent<Data_灰烬动画主属性>().属性_落地Y = this.transform.position.y;
                     Destroy(this.gameObject);
                 }
                 else if (this.Data_主属性.抗性_灰烬死亡)
                 {
-                    var i2 = Instantiate(this.物体_灰烬死亡,
+                    var game = Instantiate(this.物体_灰烬死亡,
                         this.transform.position + new Vector3(0, this.Data_主属性.判断_高度, 0),
                         Quaternion.identity);
-                    i2.transform.localScale = new Vector3(this.Data_主属性.移动_当前方向 * this.Data_主属性.属性_尺寸,
+                    game.transform.localScale = new Vector3(this.Data_主属性.移动_当前方向 * this.Data_主属性.属性_尺寸,
                         this.Data_主属性.属性_尺寸, this.Data_主属性.属性_尺寸);
-                    i2.GetComponent<Data_灰烬动画主属性>().属性_落地Y = this.transform.position.y;
+                    game.GetComponent<Data_灰烬动画主属性>().属性_落地Y = this.transform.position.y;
                     Destroy(this.gameObject);
                 }
                 else
                 {
                     输出.输出_音效(this.音效_死亡[Random.Range(0, this.音效_死亡.Count)]);
 
-                    var i = Instantiate(this.物体_死亡,
+                    var game = Instantiate(this.物体_死亡,
                         this.transform.position + new Vector3(0,
                             (this.Data_主属性.判断_高度 + this.Data_主属性.判断_身高 * 0.5f) * this.Data_主属性.属性_尺寸),
                         Quaternion.identity);
-                    i.transform.localScale = new Vector3(this.Data_主属性.属性_尺寸 * this.Data_主属性.移动_当前方向,
+                    game.transform.localScale = new Vector3(this.Data_主属性.属性_尺寸 * this.Data_主属性.移动_当前方向,
                         this.Data_主属性.属性_尺寸, this.Data_主属性.属性_尺寸);
                 }
             }
@@ -304,40 +304,40 @@ public class AI_僵尸鸽子 : MonoBehaviour
         if (this.Data_主属性.动画_当前动画 != this.Data_主属性.动画_播放动画)
         {
             this.Data_主属性.动画_播放动画 = this.Data_主属性.动画_当前动画;
-            var i = 0;
+            var random = 0;
             switch (this.Data_主属性.动画_播放动画)
             {
                 case "walk":
-                    i = Random.Range(0, 1);
+                    random = Random.Range(0, 1);
                     break;
                 case "attack":
-                    i = Random.Range(0, 1);
+                    random = Random.Range(0, 1);
                     break;
                 case "death":
-                    i = Random.Range(0, 1);
+                    random = Random.Range(0, 1);
                     break;
                 case "bhit":
-                    i = Random.Range(0, 1);
+                    random = Random.Range(0, 1);
                     break;
                 case "hit":
-                    i = Random.Range(0, 1);
+                    random = Random.Range(0, 1);
                     break;
             }
 
-            var b = false;
+            var loop = false;
             if (this.Data_主属性.动画_播放动画 == "idle" || this.Data_主属性.动画_播放动画 == "walk" ||
                 this.Data_主属性.动画_播放动画 == "yj" || this.Data_主属性.动画_播放动画 == "fly")
-                b = true;
+                loop = true;
 
             // The clip name is the state plus an index. The integer overload of Random.Range
             // excludes its upper bound, so Range(0, 1) always gives 0 and the name becomes, for
             // example, "attack0". Looping is on only for idle, walk, yj and fly.
-            var a = this.Data_主属性.Data_Ske.AnimationState.SetAnimation(0, this.Data_主属性.动画_播放动画 + i,
-                b);
+            var track = this.Data_主属性.Data_Ske.AnimationState.SetAnimation(0, this.Data_主属性.动画_播放动画 + random,
+                loop);
 
             // Short blend so hit and stun reactions cut in almost at once.
             if (this.Data_主属性.动画_播放动画 == "hit" || this.Data_主属性.动画_播放动画 == "bhit" ||
-                this.Data_主属性.动画_播放动画 == "yj") a.MixDuration = 0.05f;
+                this.Data_主属性.动画_播放动画 == "yj") track.MixDuration = 0.05f;
         }
 
         switch (this.Data_主属性.动画_播放动画)
@@ -497,10 +497,10 @@ public class AI_僵尸鸽子 : MonoBehaviour
                     {
                         // One random factor scales both force and knockback, so the two vary
                         // together.
-                        var 参数 = Random.Range(0.75f, 1.25f);
+                        var 攻击浮动 = Random.Range(0.75f, 1.25f);
                         输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, this.gameObject,
                             (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害,
-                            Data_主属性.攻击_力度 * 参数, this.Data_主属性.攻击_击退 * 参数,
+                            Data_主属性.攻击_力度 * 攻击浮动, this.Data_主属性.攻击_击退 * 攻击浮动,
                             this.Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战,
                             (this.Data_主属性.攻击_破甲比例 + this.Data_主属性.状态_附加_破甲比例) *
                             this.Data_主属性.状态_修正_破甲比例,
