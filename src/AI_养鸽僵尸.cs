@@ -253,13 +253,13 @@ public class AI_养鸽僵尸 : MonoBehaviour
                     break;
             }
             // 播放
-			bool ahead = false;
+			bool loop = false;
             // Only idle, walk and the stun pose loop. The other clips end through Spine events
             // that set the state back to idle.
             if (Data_主属性.动画_播放动画 == "idle" || Data_主属性.动画_播放动画 == "walk" || Data_主属性.动画_播放动画 == "yj") {
-                ahead = true;
+                loop = true;
             }
-            TrackEntry track = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + random.ToString(), ahead);
+            TrackEntry track = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + random.ToString(), loop);
             // 混合
             if (Data_主属性.动画_播放动画 == "hit" || Data_主属性.动画_播放动画 == "bhit" || Data_主属性.动画_播放动画 == "yj") {
                 track.MixDuration = 0.05f;
@@ -391,10 +391,10 @@ public class AI_养鸽僵尸 : MonoBehaviour
                             // 判断
                             bool none = true;
                             if (Y集.Count > 0) {
-                                for (int yj = 0; yj < Y集.Count; yj++) {
+                                for (int i = 0; i < Y集.Count; i++) {
                                     // Tile rows are kept as unique y values, compared exactly and
                                     // offset by 0.52 below the tile centre.
-                                    if (Y集[yj] == col.transform.position.y - 0.52f) {
+                                    if (Y集[i] == col.transform.position.y - 0.52f) {
                                         none = false;
                                     }
                                 }
@@ -462,7 +462,7 @@ public class AI_养鸽僵尸 : MonoBehaviour
     /// Argument layout: index 1 is the source, then damage, force, knockback, facing, damage type
     /// and ammo type. Index 0 is not read here.
     /// </summary>
-    public void 事件响应_伤害(object[] A) {GameObject game_来源 = (GameObject)A[1];float 伤害 = (float)A[2];float 力度 = (float)A[3];float 击退 = (float)A[4];float 朝向 = (float)A[5];伤害_属性类型 属性 = (伤害_属性类型)A[6];伤害_弹药类型 弹药 = (伤害_弹药类型)A[7];
+    public void 事件响应_伤害(object[] A) {GameObject game_来源 = (GameObject)A[1];float 伤害 = (float)A[2];float 力度 = (float)A[3];float 击退 = (float)A[4];float 方向 = (float)A[5];伤害_属性类型 属性 = (伤害_属性类型)A[6];伤害_弹药类型 弹药 = (伤害_弹药类型)A[7];
         // 防具
         float 防具力度补正 = 0;
         if (Data_主属性.抗性_防具_生命值 > 0) {
@@ -473,13 +473,13 @@ public class AI_养鸽僵尸 : MonoBehaviour
         // 累计判断
         if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度补正) * 2) {
             // 输出
-            输出.输出_击退(gameObject, 击退 * 4f, 朝向);
+            输出.输出_击退(gameObject, 击退 * 4f, 方向);
             // 动画
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
             // 朝向
             if (Data_主属性.抗性_生命值 > 0) {
-                Data_主属性.移动_当前方向 = -朝向;
+                Data_主属性.移动_当前方向 = -方向;
             }
             Data_主属性.抗性_累计力度 = 0;
         } else {
@@ -487,13 +487,13 @@ public class AI_养鸽僵尸 : MonoBehaviour
                 // A light hit never cuts into a heavy stagger that is already playing.
                 if (Data_主属性.动画_当前动画 != "bhit") {
                     // 输出
-                    输出.输出_击退(gameObject, 击退 * 2f, 朝向);
+                    输出.输出_击退(gameObject, 击退 * 2f, 方向);
                     // 动画
                     Data_主属性.动画_播放动画 = "";
                     Data_主属性.动画_当前动画 = "hit";
                     // 朝向
                     if (Data_主属性.抗性_生命值 > 0) {
-                        Data_主属性.移动_当前方向 = -朝向;
+                        Data_主属性.移动_当前方向 = -方向;
                     }
                     Data_主属性.抗性_累计力度 = 0;
                 }
