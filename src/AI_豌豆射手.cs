@@ -196,34 +196,34 @@ public class AI_豌豆射手 : MonoBehaviour
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
-            int 行为循环 = 0;
+            int 随机动画 = 0;
             switch (Data_主属性.动画_播放动画)
             {
                 case "attack":
                     // The int overload of Random.Range excludes its upper bound, so this is always
                     // 0 and the clip played is e.g. "attack0". For "cp", values 0 to 2 pick "cp0"
                     // to "cp2".
-                    行为循环 = UnityEngine.Random.Range(0, 1);
+                    随机动画 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "death":
-                    行为循环 = UnityEngine.Random.Range(0, 1);
+                    随机动画 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "bhit":
-                    行为循环 = UnityEngine.Random.Range(0, 1);
+                    随机动画 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "hit":
-                    行为循环 = UnityEngine.Random.Range(0, 1);
+                    随机动画 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "cp":
-                    行为循环 = UnityEngine.Random.Range(0, 3);
+                    随机动画 = UnityEngine.Random.Range(0, 3);
                     break;
             }
-            bool Lopp = false;
-            if (Data_主属性.动画_播放动画 == "idle" || Data_主属性.动画_播放动画 == "yj") Lopp = true;
+            bool 循环 = false;
+            if (Data_主属性.动画_播放动画 == "idle" || Data_主属性.动画_播放动画 == "yj") 循环 = true;
             // The clip name is the state plus the variant index. Only "idle" and "yj" loop.
             // One-shot clips return to idle through their *_END events.
-            TrackEntry TrackEntry = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + 行为循环.ToString(), Lopp);
-            if (Data_主属性.动画_播放动画 == "hit" || Data_主属性.动画_播放动画 == "bhit" || Data_主属性.动画_播放动画 == "yj") TrackEntry.MixDuration = 0.05f;
+            TrackEntry 动画 = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + 随机动画.ToString(), 循环);
+            if (Data_主属性.动画_播放动画 == "hit" || Data_主属性.动画_播放动画 == "bhit" || Data_主属性.动画_播放动画 == "yj") 动画.MixDuration = 0.05f;
         }
         switch (Data_主属性.动画_播放动画)
         {
@@ -387,11 +387,11 @@ public class AI_豌豆射手 : MonoBehaviour
                 {
                     if (UnityEngine.Random.Range(0, 2) == 1)
                     {
-                        Manager_游戏管理器 GameM = Manager_游戏管理器.GetManager;
+                        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
                         List<Data_单位主属性> 目标集合 = new List<Data_单位主属性>();
-                        if (GameM.单位集_获取(Data_主属性.判断_行) != null)
+                        if (游戏管理器.单位集_获取(Data_主属性.判断_行) != null)
                         {
-                            目标集合.AddRange(GameM.单位集_获取(Data_主属性.判断_行));
+                            目标集合.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行));
                         }
                         Data_单位主属性 目标 = null;
                         for (int i = 0; i < 目标集合.Count; i++)
@@ -436,13 +436,13 @@ public class AI_豌豆射手 : MonoBehaviour
     {
         // Payload layout is index 1 source, 2 damage, 3 force, 4 knockback, 5 direction, 6
         // attribute, 7 ammo type. Index 0 is not read here.
-        var SourceDate = (GameObject)A[1];
+        var 来源 = (GameObject)A[1];
         var 攻击_伤害 = (float)A[2];
         var 攻击_力度 = (float)A[3];
         var 攻击_击退 = (float)A[4];
         var 攻击_方向 = (float)A[5];
         var 攻击_属性 = (伤害_属性类型)A[6];
-        var 攻击_类型 = (伤害_弹药类型)A[7];
+        var 攻击_弹药 = (伤害_弹药类型)A[7];
 
         float 附加力度 = 0;
         // Armor force only raises the threshold while the armor still has health.
