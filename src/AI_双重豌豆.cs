@@ -507,13 +507,13 @@ public class AI_双重豌豆 : MonoBehaviour
 
     public void 事件响应_伤害(object[] A)
     {
-        GameObject 目标 = (GameObject)A[1];
+        GameObject 来源 = (GameObject)A[1];
         float 伤害 = (float)A[2];
         float 力度 = (float)A[3];
         float 击退 = (float)A[4];
-        float 横向 = (float)A[5];
+        float 方向 = (float)A[5];
         伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
-        伤害_弹药类型 类型 = (伤害_弹药类型)A[7];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 
         float 加成 = 0;
 
@@ -531,13 +531,13 @@ public class AI_双重豌豆 : MonoBehaviour
         // hit direction.
         if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 加成) * 2f)
         {
-            输出.输出_击退(gameObject, 击退 * 4f, 横向);
+            输出.输出_击退(gameObject, 击退 * 4f, 方向);
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
 
             if (Data_主属性.抗性_生命值 > 0)
             {
-                Data_主属性.移动_当前方向 = -横向;
+                Data_主属性.移动_当前方向 = -方向;
             }
 
             Data_主属性.抗性_累计力度 = 0;
@@ -545,13 +545,13 @@ public class AI_双重豌豆 : MonoBehaviour
 
         if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + 加成 && Data_主属性.动画_当前动画 != "bhit")
         {
-            输出.输出_击退(gameObject, 击退 * 2f, 横向);
+            输出.输出_击退(gameObject, 击退 * 2f, 方向);
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
 
             if (Data_主属性.抗性_生命值 > 0)
             {
-                Data_主属性.移动_当前方向 = -横向;
+                Data_主属性.移动_当前方向 = -方向;
             }
 
             Data_主属性.抗性_累计力度 = 0;
