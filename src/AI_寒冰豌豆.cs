@@ -239,7 +239,7 @@ public class AI_寒冰豌豆 : MonoBehaviour
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
 
-            int Random = 0;
+            int 随机动画 = 0;
             switch (Data_主属性.动画_播放动画)
             {
                 case "idle":
@@ -250,20 +250,20 @@ public class AI_寒冰豌豆 : MonoBehaviour
                     // Random.Range(int, int) excludes the upper bound, so Range(0, 1) always gives
                     // 0 and the track name becomes the animation name plus "0". "cp" picks one of
                     // cp0, cp1 or cp2.
-                    Random = UnityEngine.Random.Range(0, 1);
+                    随机动画 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "death":
-                    Random = UnityEngine.Random.Range(0, 1);
+                    随机动画 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "attack":
-                    Random = UnityEngine.Random.Range(0, 1); 
+                    随机动画 = UnityEngine.Random.Range(0, 1); 
                     break;
                 case "bhit":
-                    Random = UnityEngine.Random.Range(0, 1);
+                    随机动画 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "cp":
                   
-                    Random = UnityEngine.Random.Range(0, 3);
+                    随机动画 = UnityEngine.Random.Range(0, 3);
                     break;
                 default:
                     break;
@@ -277,12 +277,12 @@ public class AI_寒冰豌豆 : MonoBehaviour
 
             // The track name is the animation name with the chosen number appended, such as
             // "attack0". The skeleton data must contain a track with that exact name.
-            TrackEntry D = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, (Data_主属性.动画_播放动画) + Random.ToString(), Loop);
+            TrackEntry 动画 = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, (Data_主属性.动画_播放动画) + 随机动画.ToString(), Loop);
             if (Data_主属性.动画_播放动画 == "hit" || Data_主属性.动画_播放动画 == "bhit" || Data_主属性.动画_播放动画 == "yj")
             {
                 // A short mix makes hit, bhit and stun reactions cut in almost at once instead of
                 // blending in slowly.
-                D.MixDuration = 0.05f;
+                动画.MixDuration = 0.05f;
             }
         }
 
@@ -486,7 +486,7 @@ public class AI_寒冰豌豆 : MonoBehaviour
     //响应
     public void 事件响应_伤害(object[] A)
     {
-        GameObject 发射者 = (GameObject)A[1];
+        GameObject 来源 = (GameObject)A[1];
 
         float 伤害 = (float)A[2];
         float 力度 = (float)A[3];
