@@ -22,15 +22,15 @@ public class AI_玉米投手 : MonoBehaviour
     private void Start()
     {
         //启动时调用
-        Manager_游戏管理器 gameobjectmanager = Manager_游戏管理器.GetManager;
-        if (gameobjectmanager != null)
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+        if (游戏管理器 != null)
         {
             // Staggers each unit's first target scan by a shared offset so that units spawned
             // together do not all scan on the same frame. The offset wraps to 0 once it passes the
             // manager's upper limit.
-            InvokeRepeating(nameof(更新_目标集判断), gameobjectmanager.检测单位_时间点, gameobjectmanager.检测单位_时间间隔);
-            gameobjectmanager.检测单位_时间点 += Time.deltaTime;
-            if (gameobjectmanager.检测单位_时间点 > gameobjectmanager.检测单位_时间上限) gameobjectmanager.检测单位_时间点 = 0;
+            InvokeRepeating(nameof(更新_目标集判断), 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点 += Time.deltaTime;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限) 游戏管理器.检测单位_时间点 = 0;
         }
         // 播放对应动画
         if (!Data_主属性.状态_初始化 && !Manager_UI管理器.GetManager.沙盒_沙盒模式)
@@ -261,15 +261,15 @@ public class AI_玉米投手 : MonoBehaviour
         // 是否开启判断
         if (Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> 目标 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-            for (int i = 0; i < 目标.Count; i++)
+            List<Data_单位主属性> 单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+            for (int i = 0; i < 单位集.Count; i++)
             {
-                if (目标[i] != null && 判断_目标判断(目标[i]))
+                if (单位集[i] != null && 判断_目标判断(单位集[i]))
                 {
                     // Each accepted candidate becomes the current target, and later candidates are
                     // compared against it. The loop therefore ends on the best unit in the row,
                     // not just the last one.
-                    Data_主属性.判断_当前目标 = 目标[i];
+                    Data_主属性.判断_当前目标 = 单位集[i];
                 }
             }
         }
@@ -372,7 +372,7 @@ public class AI_玉米投手 : MonoBehaviour
             case "ATTACK":
 
                 // Without a target, the projectile aims 10 units ahead in the facing direction.
-                float 偏移 = transform.position.x + (Data_主属性.移动_当前方向 * 10f);
+                float 落点 = transform.position.x + (Data_主属性.移动_当前方向 * 10f);
 
                 // Refreshes the target at the moment of release, since it may have died or moved
                 // during the wind-up.
@@ -400,9 +400,9 @@ public class AI_玉米投手 : MonoBehaviour
                 {
                     // 属性记录
                     data.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害 * 2.5f;
-                    float 修正_力度 = Random.Range(0.75f, 1.25f);
-                    data.攻击_击退 = Data_主属性.攻击_击退 * 修正_力度 * 3f;
-                    data.攻击_力度 = Data_主属性.攻击_力度 * 修正_力度 * 3f;
+                    float 随机系数 = Random.Range(0.75f, 1.25f);
+                    data.攻击_击退 = Data_主属性.攻击_击退 * 随机系数 * 3f;
+                    data.攻击_力度 = Data_主属性.攻击_力度 * 随机系数 * 3f;
                     data.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
                     // Marks the throw done and clears the flag, so the overlay shows an empty hand
                     // until ATTACK_TZ_END or the next ATTACK_REDY.
@@ -414,9 +414,9 @@ public class AI_玉米投手 : MonoBehaviour
                 {
                     // 属性记录
                     data.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
-                    float 修正_力度 = Random.Range(0.75f, 1.25f);
-                    data.攻击_击退 = Data_主属性.攻击_击退 * 修正_力度;
-                    data.攻击_力度 = Data_主属性.攻击_力度 * 修正_力度;
+                    float 随机系数 = Random.Range(0.75f, 1.25f);
+                    data.攻击_击退 = Data_主属性.攻击_击退 * 随机系数;
+                    data.攻击_力度 = Data_主属性.攻击_力度 * 随机系数;
                     data.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
                 }
                 data.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
@@ -426,13 +426,12 @@ public class AI_玉米投手 : MonoBehaviour
                 data.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
                 if (Data_主属性.判断_当前目标 != null)
                 {
-                    float 偏移比例 = 0f;
+                    float 提前量 = 0f;
                     // Leads the target by its current speed along its facing, plus a quarter of
                     // its height. With direction -1, speed 2 and height 4, the aim point is 1
                     // unit before the target's x.
-                    偏移比例 = Data_主属性.判断_当前目标.移动_当前方向 * (Data_主属性.判断_当前目标.移动_当前速度 * 1f) + (Data_主属性.判断_当前目标.判断_高度 * 0.25f);
-                    偏移 = Data_主属性.判断_当前目标.transform.position.x + 偏移比例;
-                    float 随机比例 = Data_主属性.判断_当前目标.判断_身高;
+                    提前量 = Data_主属性.判断_当前目标.移动_当前方向 * (Data_主属性.判断_当前目标.移动_当前速度 * 1f) + (Data_主属性.判断_当前目标.判断_高度 * 0.25f);
+                    落点 = Data_主属性.判断_当前目标.transform.position.x + 提前量;
                     data.判断_当前目标 = Data_主属性.判断_当前目标;
                 }
                 // The projectile starts at height 4, so its upward speed is 25 - 4 = 21.
@@ -445,7 +444,7 @@ public class AI_玉米投手 : MonoBehaviour
                 // Horizontal speed is proportional to the distance to the aim point. For example,
                 // a distance of 8 with a multiplier of 0.8 gives 6.4, so near and far throws take
                 // a similar time to land.
-                data.移动_移动速度 = Mathf.Abs(data.transform.position.x - 偏移) * 1f * data.移动_速度倍率;
+                data.移动_移动速度 = Mathf.Abs(data.transform.position.x - 落点) * 1f * data.移动_速度倍率;
                 data.移动_前进方向 = Data_主属性.移动_当前方向;
                 data.碰撞_碰撞箱上位置 = transform.position.x;
                 data.更新_碰撞箱更新();
@@ -458,15 +457,15 @@ public class AI_玉米投手 : MonoBehaviour
     #region 事件响应
     public void 事件响应_伤害(object[] A)
     {
-        // The argument layout is: controller at index 1, then damage, force, knockback, direction,
+        // The argument layout is: source at index 1, then damage, force, knockback, direction,
         // damage attribute and ammo type at indices 2 to 7.
-        GameObject 控制者 = (GameObject)A[1];
+        GameObject 来源 = (GameObject)A[1];
         float 伤害 = (float)A[2];
         float 力度 = (float)A[3];
         float 击退 = (float)A[4];
-        float 方向 = (float)A[5]; ;
-        伤害_属性类型 伤害属性 = (伤害_属性类型)A[6]; ;
-        伤害_弹药类型 伤害弹药 = (伤害_弹药类型)A[7]; ;
+        float 方向 = (float)A[5];
+        伤害_属性类型 伤害属性 = (伤害_属性类型)A[6];
+        伤害_弹药类型 伤害弹药 = (伤害_弹药类型)A[7];
 
         float 防具力度 = 0;
         // Armour force only adds to the stagger threshold while the armour still has health.
