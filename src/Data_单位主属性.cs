@@ -287,32 +287,31 @@ public class Data_单位主属性 : MonoBehaviour
     }
 
     /// <summary>
-    /// Args layout: [1] source object, [2] damage, [3] force, [4] knockback, [5] armour-break
-    /// ratio, [6] damage kind, [7] ammo kind, [8] minimum pass-through ratio, [9] shield
-    /// penetration. Index 0 is not read.
+    /// Args layout: [1] source object, [2] damage, [3] force, [4] knockback, [5] direction,
+    /// [6] damage kind, [7] ammo kind, [8] minimum pass-through ratio, [9] shield
+    /// penetration. Indices 0 and 3 are not read.
     /// </summary>
     public void 事件响应_伤害(object[] A)
     {
         GameObject 来源对象 = (GameObject)A[1];
         float 伤害值 = (float)A[2];
-        float 力度值 = (float)A[3];
         float 击退值 = (float)A[4];
-        float 破甲比例 = (float)A[5];
+        float 方向 = (float)A[5];
         伤害_属性类型 伤害类型 = (伤害_属性类型)A[6];
         伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
-        float 伤害比例 = (float)A[8];//穿刺的比例
+        float 破甲比例 = (float)A[8];//穿刺的比例
         float 防具穿透比例 = (float)A[9];
 
         // The pass-through ratio is clamped to 0.1–1. At least that fraction of a hit always gets
         // past armour: 100 damage against 200 armour with a ratio of 0.1 still deals 10.
-        if(伤害比例 < 0.1f)
+        if(破甲比例 < 0.1f)
         {
-            伤害比例 = 0.1f;
+            破甲比例 = 0.1f;
         }
 
-        if(伤害比例 > 1f)
+        if(破甲比例 > 1f)
         {
-            伤害比例 = 1f;
+            破甲比例 = 1f;
         }
 
         伤害值 = 伤害值 * 状态_修正_伤害抗性;
@@ -356,8 +355,8 @@ public class Data_单位主属性 : MonoBehaviour
                 if (抗性_生命值 > 0f)
                 {
                     // 繁花守卫 ignores all damage while its skill interval has reached its cap.
-                    AI_繁花守卫 a = transform.GetComponent<AI_繁花守卫>();
-                    if (a.技能_间隔 >= a.技能_间隔上限)
+                    AI_繁花守卫 繁花守卫 = transform.GetComponent<AI_繁花守卫>();
+                    if (繁花守卫.技能_间隔 >= 繁花守卫.技能_间隔上限)
                     {
                         return;
                     }
@@ -383,8 +382,8 @@ public class Data_单位主属性 : MonoBehaviour
 
         if (!属性_无法击退)
         {
-            // Knockback is scaled by the armour-break ratio and clamped to ±20.
-            移动_击退 = 击退值 * 破甲比例;
+            // Knockback is scaled by the direction and clamped to ±20.
+            移动_击退 = 击退值 * 方向;
 
             if (移动_击退 > 20f)
             {
@@ -397,13 +396,12 @@ public class Data_单位主属性 : MonoBehaviour
             }
         }
 
-        float 最终伤害 = 0;
-        float 临时最终伤害 = 0;
-        float 临时最终伤害1 = 0;
-        float 临时伤害比例 = 0;
+        float 防具伤害 = 0;
+        float 本体伤害 = 0;
+        float 保底伤害 = 0;
 
         float 统一护甲 = 状态_护甲;
-        float 统一破甲 = 状态_防具护甲;
+        float 统一防具护甲 = 状态_防具护甲;
         
 
         // While the shield has HP, the penetration ratio splits the hit: the (1 − penetration)
@@ -421,18 +419,18 @@ public class Data_单位主属性 : MonoBehaviour
                 }
                 else if (来源对象 != null)
                 {
-                    Data_单位主属性 来源1 = 来源对象.GetComponent<Data_单位主属性>();
-                    Data_子弹主属性 来源2 = 来源对象.GetComponent<Data_子弹主属性>();
+                    Data_单位主属性 来源单位 = 来源对象.GetComponent<Data_单位主属性>();
+                    Data_子弹主属性 来源子弹 = 来源对象.GetComponent<Data_子弹主属性>();
 
                     if (移动_当前方向 > 0)
                     {
 
-                        if (来源1 != null && 来源1.transform.position.x < transform.position.x)
+                        if (来源单位 != null && 来源单位.transform.position.x < transform.position.x)
                         {
                             防具穿透比例 = 1f;
                         }
 
-                        if (来源2 != null && 来源2.移动_移动方向.x > 0f)
+                        if (来源子弹 != null && 来源子弹.移动_移动方向.x > 0f)
                         {
                             防具穿透比例 = 1f;
                         }
@@ -441,12 +439,12 @@ public class Data_单位主属性 : MonoBehaviour
                     else
                     {
 
-                        if (来源1 != null && 来源1.transform.position.x >= transform.position.x)
+                        if (来源单位 != null && 来源单位.transform.position.x >= transform.position.x)
                         {
                             防具穿透比例 = 1f;
                         }
 
-                        if (来源2 != null && 来源2.移动_移动方向.x < 0f)
+                        if (来源子弹 != null && 来源子弹.移动_移动方向.x < 0f)
                         {
                             防具穿透比例 = 1f;
                         }
@@ -458,37 +456,37 @@ public class Data_单位主属性 : MonoBehaviour
 
             }
 
-            最终伤害 = 伤害值 * (1 - 防具穿透比例);
-            临时伤害比例 = 最终伤害 * 伤害比例;
+            防具伤害 = 伤害值 * (1 - 防具穿透比例);
+            保底伤害 = 防具伤害 * 破甲比例;
             伤害值 = 伤害值 * 防具穿透比例;
 
             // Physical damage loses the full armour value; other kinds lose half of it. 状态_DE_脆弱
             // reduces the armour that applies.
             if (伤害类型 == 伤害_属性类型.物理)
             {
-                最终伤害 = 最终伤害 - (统一破甲 - 状态_DE_脆弱);
+                防具伤害 = 防具伤害 - (统一防具护甲 - 状态_DE_脆弱);
             }
             else
             {
-                最终伤害 = 最终伤害 - (统一破甲 - 状态_DE_脆弱) * 0.5f;
+                防具伤害 = 防具伤害 - (统一防具护甲 - 状态_DE_脆弱) * 0.5f;
             }
 
-            if (最终伤害 < 临时伤害比例)
+            if (防具伤害 < 保底伤害)
             {
-                最终伤害 = 临时伤害比例;
+                防具伤害 = 保底伤害;
             }
 
             // Damage beyond the shield's remaining HP carries over to the body. With 30 shield HP
             // and 50 shield damage, the shield breaks and 20 is added to the body's share.
-            if (最终伤害 >= 抗性_防具_生命值)
+            if (防具伤害 >= 抗性_防具_生命值)
             {
-                伤害值 = 伤害值 + (最终伤害 - 抗性_防具_生命值);
-                最终伤害 = 抗性_防具_生命值;
+                伤害值 = 伤害值 + (防具伤害 - 抗性_防具_生命值);
+                防具伤害 = 抗性_防具_生命值;
                 抗性_防具_生命值 = 0f;
             }
             else
             {
-                抗性_防具_生命值 = 抗性_防具_生命值 - 最终伤害;
+                抗性_防具_生命值 = 抗性_防具_生命值 - 防具伤害;
             }
         }
 
@@ -497,37 +495,35 @@ public class Data_单位主属性 : MonoBehaviour
 
 
             // The body's share goes through the same armour and floor rules, using body armour.
-            临时伤害比例 = 伤害值 * 伤害比例;
+            保底伤害 = 伤害值 * 破甲比例;
 
             if (伤害类型 == 伤害_属性类型.物理)
             {
-                临时最终伤害 = 伤害值 - (统一护甲 - 状态_DE_脆弱);
+                本体伤害 = 伤害值 - (统一护甲 - 状态_DE_脆弱);
             }
             else
             {
-                临时最终伤害 = 伤害值 - (统一护甲 - 状态_DE_脆弱) * 0.5f;
+                本体伤害 = 伤害值 - (统一护甲 - 状态_DE_脆弱) * 0.5f;
             }
 
-            if (临时最终伤害 < 临时伤害比例)
+            if (本体伤害 < 保底伤害)
             {
-                临时最终伤害 = 临时伤害比例;
+                本体伤害 = 保底伤害;
             }
-
-            临时最终伤害1 = 临时最终伤害;
 
         }
 
         // The floating number shows shield damage plus body damage together.
-        if (临时最终伤害1 + 最终伤害 > 0 && PlayerPrefs.GetInt("设置_显示伤害", 1) == 1)
+        if (本体伤害 + 防具伤害 > 0 && PlayerPrefs.GetInt("设置_显示伤害", 1) == 1)
         {
             GameObject 伤害文字 = Instantiate(Resources.Load<GameObject>("Obj_伤害文字"), transform.position + new Vector3(UnityEngine.Random.Range(-(判断_碰撞范围), 判断_碰撞范围), UnityEngine.Random.Range(0, 判断_身高), 0), Quaternion.identity);
-            伤害文字.GetComponent<Data_伤害文字>().属性_伤害值 = 临时最终伤害1 + 最终伤害;
+            伤害文字.GetComponent<Data_伤害文字>().属性_伤害值 = 本体伤害 + 防具伤害;
             伤害文字.GetComponent<Data_伤害文字>().属性_颜色 = new Color(1f, 0.6f , 0.6f);
         }
 
         // Only body damage is subtracted here, because the shield was already reduced above.
         // Health is clamped so it never goes below zero.
-        抗性_生命值 = 抗性_生命值 - 临时最终伤害1;
+        抗性_生命值 = 抗性_生命值 - 本体伤害;
 
         if (抗性_生命值 < 0)
         {
@@ -538,13 +534,13 @@ public class Data_单位主属性 : MonoBehaviour
     }
 
     /// <summary>
-    /// Knockback alone, with no damage. Args: [1] knockback, [2] force. It uses the same
+    /// Knockback alone, with no damage. Args: [1] knockback, [2] direction. It uses the same
     /// resistance, threshold and ±20 clamp as the damage path.
     /// </summary>
     public void 事件响应_击退(object[] A)
     {
         float 击退值 = (float)A[1];
-        float 力度值 = (float)A[2];
+        float 方向 = (float)A[2];
 
         if (抗性_防具_生命值 > 0f)
         {
@@ -562,7 +558,7 @@ public class Data_单位主属性 : MonoBehaviour
 
         if (!属性_无法击退)
         {
-            移动_击退 = 击退值 * 力度值;
+            移动_击退 = 击退值 * 方向;
 
             if (移动_击退 > 20f)
             {
@@ -578,7 +574,6 @@ public class Data_单位主属性 : MonoBehaviour
 
     public void 事件响应_治疗(object[] A)
     {
-        GameObject 来源对象 = (GameObject)A[1];
         float 治疗 = (float)A[2];
 
         // Healing is capped at the missing health. A unit at full health gets nothing and shows no
