@@ -846,12 +846,12 @@ public class Data_叶绿素 : MonoBehaviour
 
     void Update()
     {
-        float 临时值 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 
         if (图像_叶绿素光芒 != null)
         {
             // The glow spins at 60 degrees per second of game time.
-            图像_叶绿素光芒.transform.Rotate(new Vector3(0, 0, 1f) * Time.deltaTime * 临时值 * 60f);
+            图像_叶绿素光芒.transform.Rotate(new Vector3(0, 0, 1f) * Time.deltaTime * 游戏速度 * 60f);
         }
 
         switch (属性_叶绿素类型)
@@ -875,9 +875,9 @@ public class Data_叶绿素 : MonoBehaviour
     /// </summary>
     private void 更新_生产()
     {
-        float 临时值 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 
-        transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * 临时值, Space.World);
+        transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * 游戏速度, Space.World);
 
         if (transform.position.y < 位置_Y落点)
         {
@@ -888,22 +888,22 @@ public class Data_叶绿素 : MonoBehaviour
             事件_拾取();
         }
 
-        速度_Y速度 = 速度_Y速度 - (Time.deltaTime * 临时值 * 12f);
+        速度_Y速度 = 速度_Y速度 - (Time.deltaTime * 游戏速度 * 12f);
 
         // Speeds smaller than one frame's friction snap to zero. Without this, the sign would flip
         // each frame and the resource would jitter instead of stopping.
-        if(Mathf.Abs(速度_X速度) < Time.deltaTime * 临时值 * 4f)
+        if(Mathf.Abs(速度_X速度) < Time.deltaTime * 游戏速度 * 4f)
         {
             速度_X速度 = 0;
         }
 
         if (速度_X速度 > 0)
         {
-            速度_X速度 = 速度_X速度 - Time.deltaTime * 临时值 * 4f;
+            速度_X速度 = 速度_X速度 - Time.deltaTime * 游戏速度 * 4f;
         }
         else if (速度_X速度 < 0)
         {
-            速度_X速度 = 速度_X速度 + Time.deltaTime * 临时值 * 4f;
+            速度_X速度 = 速度_X速度 + Time.deltaTime * 游戏速度 * 4f;
         }
     }
 
@@ -913,9 +913,9 @@ public class Data_叶绿素 : MonoBehaviour
     /// </summary>
     private void 更新_天降()
     {
-        float 临时值 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 
-        transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * 临时值, Space.World);
+        transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * 游戏速度, Space.World);
 
         if (transform.position.y < 位置_Y落点)
         {
@@ -926,7 +926,7 @@ public class Data_叶绿素 : MonoBehaviour
     private void 更新_收集()
     {
         Manager_UI管理器 临时管理器 = Manager_UI管理器.GetManager;
-        float 临时值 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 
         if(临时管理器.UI_叶绿素显示 != null)
         {
@@ -936,7 +936,7 @@ public class Data_叶绿素 : MonoBehaviour
             Vector3 临时位置 = Camera.main.ScreenToWorldPoint(临时管理器.UI_叶绿素显示.transform.position);
             临时位置.z = 0;
 
-            transform.position = Vector3.Lerp(transform.position, 临时位置, 4f * Time.deltaTime * 临时值);
+            transform.position = Vector3.Lerp(transform.position, 临时位置, 4f * Time.deltaTime * 游戏速度);
 
             // The resource is destroyed once it is within 1 unit of the counter, or at once if
             // there is no counter.
@@ -964,11 +964,11 @@ public class Data_叶绿素 : MonoBehaviour
         属性_叶绿素类型 = 类型_叶绿素类型.收集;
         临时管理器.属性_叶绿素 = 临时管理器.属性_叶绿素 + 属性_叶绿素值;
 
-        Collider2D CO = transform.GetComponent<Collider2D>();
+        Collider2D 碰撞体 = transform.GetComponent<Collider2D>();
 
-        if(CO != null)
+        if(碰撞体 != null)
         {
-            CO.enabled = false;
+            碰撞体.enabled = false;
         }
     }
 
@@ -1075,8 +1075,8 @@ public class Data_地图列主属性 : MonoBehaviour
 
                                 if(作用单位[i].状态_Buff_绿化带 <= 0)
                                 {
-                                    GameObject 临时生成1 = Instantiate(Resources.Load<GameObject>("Buff_绿化带效果"), 作用单位[i].transform.position, Quaternion.identity);
-                                    临时生成1.GetComponent<Buff_绿化带效果>().Data_主属性 = 作用单位[i];
+                                    GameObject 效果 = Instantiate(Resources.Load<GameObject>("Buff_绿化带效果"), 作用单位[i].transform.position, Quaternion.identity);
+                                    效果.GetComponent<Buff_绿化带效果>().Data_主属性 = 作用单位[i];
                                 }
                                 输出.输出_状态(作用单位[i], "绿化带", 3f);
                             }
@@ -1090,21 +1090,21 @@ public class Data_地图列主属性 : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)//添加检测
     {
-        Data_单位主属性 临时判断 = collision.GetComponent<Data_单位主属性>();
+        Data_单位主属性 单位 = collision.GetComponent<Data_单位主属性>();
 
-        if (临时判断 != null)
+        if (单位 != null)
         {
-            单位集.Add(临时判断);
+            单位集.Add(单位);
         }
     }
 
     private void OnTriggerExit2D(Collider2D collision)//移除检测
     {
-        Data_单位主属性 临时判断 = collision.GetComponent<Data_单位主属性>();
+        Data_单位主属性 单位 = collision.GetComponent<Data_单位主属性>();
 
-        if (临时判断 != null)
+        if (单位 != null)
         {
-            单位集.Remove(临时判断);
+            单位集.Remove(单位);
         }
     }
 }
