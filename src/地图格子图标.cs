@@ -9,39 +9,39 @@ public class 地图格子图标
 {
     //这里方便以后自定义调控
 
-    public static void 输出_图片(地图格子图标类型 K, SpriteRenderer S)
+    public static void 输出_图片(地图格子图标类型 类型, SpriteRenderer 图像)
     {
-        Object[] A = Resources.LoadAll("UI_对话框");
+        Object[] 图片集 = Resources.LoadAll("UI_对话框");
 
-        switch (K)
+        switch (类型)
         {
             case 地图格子图标类型.种植:
-                S.sprite = (Sprite)A[13];
+                图像.sprite = (Sprite)图片集[13];
 
                 break;
             case 地图格子图标类型.种植_坏:
-                S.sprite = (Sprite)A[15];
+                图像.sprite = (Sprite)图片集[15];
 
                 break;
             case 地图格子图标类型.种植_好:
-                S.sprite = (Sprite)A[14];
+                图像.sprite = (Sprite)图片集[14];
 
                 break;
             case 地图格子图标类型.铲除:
-                S.sprite = (Sprite)A[16];
+                图像.sprite = (Sprite)图片集[16];
 
                 break;
             // Uses the same sprite as the 种植 case.
             case 地图格子图标类型.升级:
-                S.sprite = (Sprite)A[13];
+                图像.sprite = (Sprite)图片集[13];
 
                 break;
             case 地图格子图标类型.技能:
-                S.sprite = (Sprite)A[17];
+                图像.sprite = (Sprite)图片集[17];
 
                 break;
             case 地图格子图标类型.装备:
-                S.sprite = (Sprite)A[18];
+                图像.sprite = (Sprite)图片集[18];
 
                 break;
         }
