@@ -307,7 +307,6 @@ public class Data_地图格子 : MonoBehaviour
     {
         /*-- 判断A 基础 --*/
         bool 初判断A = false;
-        Manager_UI管理器 UIM = Manager_UI管理器.GetManager;
 
         if (状态_存在普通单位) { return true; /*-- 允许铲 --*/ }
         if (状态_存在外壳单位) { return true; /*-- 允许铲 --*/ }
