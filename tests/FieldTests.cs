@@ -5,7 +5,7 @@ using Xunit;
 using static Helpers;
 using 卡牌类型 = Data_UI_卡牌.类型_卡牌类型;
 
-/// <summary>Jobs 3–9: 叶绿素, columns, tiles and cards, bullets, effects, the defeat boundary, English text.</summary>
+/// <summary>The field: 叶绿素, columns, tiles and cards, bullets, effects, the defeat boundary, English text.</summary>
 public class FieldTests
 {
     static List<GameObject> 物体<T>() where T : class => Engine.SceneRoots.Where(o => o.GetComponent<T>() != null).ToList();

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Helpers;
 
-/// <summary>Jobs 10–22: each plant planted from its prefab as the level does, doing its job against zombies.</summary>
+/// <summary>Each plant planted from its prefab as the level does, doing its job against zombies.</summary>
 public class PlantTests
 {
     static IEnumerable<GameObject> 物体(string 名字) => Engine.SceneRoots.Where(o => o.name == 名字 + "(Clone)");

@@ -4,7 +4,7 @@ using static Helpers;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Jobs 1 and 2: lanes, and the unit rules of Data_单位主属性.</summary>
+/// <summary>Lanes, and the unit rules of Data_单位主属性.</summary>
 public class UnitTests
 {
     static void 伤害(Data_单位主属性 目标, float 伤害, float 方向 = 1, 伤害_属性类型 属性 = 伤害_属性类型.物理, float 击退 = 0, float 穿透下限 = 0, float 防具穿透 = 0)

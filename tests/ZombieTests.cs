@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Helpers;
 
-/// <summary>Jobs 23–27: the zombies, each started from its prefab as the level starts it.</summary>
+/// <summary>The zombies, each started from its prefab as the level starts it.</summary>
 public class ZombieTests
 {
     static Data_单位主属性 出现(GameObject 预制体, int 行, float x)
