@@ -165,7 +165,7 @@ public class AI_樱桃炸弹 : MonoBehaviour
 
     private void 爆炸()
     {
-        Manager_镜头管理器.GetMannger.震动(0.4f);
+        Manager_镜头管理器.GetManager.震动(0.4f);
 
         Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
 

@@ -5,14 +5,14 @@ using UnityEngine;
 /// </summary>
 public class Manager_镜头管理器 : MonoBehaviour
 {
-    public static Manager_镜头管理器 GetMannger;
+    public static Manager_镜头管理器 GetManager;
 
     private float 震动_强度;
     private Vector3 震动_偏移;
 
     void Awake()
     {
-        GetMannger = this;
+        GetManager = this;
     }
 
     void Update()
