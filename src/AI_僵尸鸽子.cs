@@ -431,7 +431,7 @@ public class AI_僵尸鸽子 : MonoBehaviour
 
         // A target passes only if its collision type is the enum default, 低空 or 低矮. Flying and
         // no-collision units are never chosen.
-        if (data.判断_碰撞类型 != default(单位_碰撞类型) && data.判断_碰撞类型 != 单位_碰撞类型.低空 &&
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 &&
             data.判断_碰撞类型 != 单位_碰撞类型.低矮)
             return false;
 
