@@ -24,9 +24,9 @@ public class Data_伤害文字 : MonoBehaviour
 
     void Update()
     {
-        float 临时值 = Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
-        transform.Translate(new Vector3(0, 1f, 0) * 临时值, Space.World);
-        生命周期 -= 临时值;
+        float 帧时间 = Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        transform.Translate(new Vector3(0, 1f, 0) * 帧时间, Space.World);
+        生命周期 -= 帧时间;
         文字.color = new Color(属性_颜色.r, 属性_颜色.g, 属性_颜色.b, 属性_颜色.a * 生命周期);
         if (生命周期 <= 0) { Destroy(gameObject); }
     }

@@ -76,7 +76,7 @@ public class Data_子弹主属性 : MonoBehaviour
 
     void Update()
     {
-        float 临时值 = Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        float 帧时间 = Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
         // A bullet thrown with upward speed is lobbed for its whole flight, even once that speed
         // has turned negative.
         if (移动_Y速度 > 0) { 状态_投掷 = true; }
@@ -85,10 +85,10 @@ public class Data_子弹主属性 : MonoBehaviour
         {
             // A crumb heads for its landing point and stops there; a kernel keeps its direction.
             // With height h and upward speed 25 - h, the arc lands after 1 / 速度倍率 seconds.
-            if (移动_目标点 != Vector2.zero) { transform.position = Vector3.MoveTowards(transform.position, 移动_目标点, 移动_移动速度 * 临时值); }
-            else { transform.Translate(移动_移动方向 * 移动_移动速度 * 临时值, Space.World); }
-            判断_高度 += 移动_Y速度 * 临时值 * 移动_速度倍率;
-            移动_Y速度 -= 50 * 临时值 * 移动_速度倍率;
+            if (移动_目标点 != Vector2.zero) { transform.position = Vector3.MoveTowards(transform.position, 移动_目标点, 移动_移动速度 * 帧时间); }
+            else { transform.Translate(移动_移动方向 * 移动_移动速度 * 帧时间, Space.World); }
+            判断_高度 += 移动_Y速度 * 帧时间 * 移动_速度倍率;
+            移动_Y速度 -= 50 * 帧时间 * 移动_速度倍率;
             if (判断_高度 <= 0)
             {
                 if (判断_当前目标 != null && 判断_当前目标集.Contains(判断_当前目标)) { 事件_命中(判断_当前目标, 伤害_弹药类型.投掷); }
@@ -97,7 +97,7 @@ public class Data_子弹主属性 : MonoBehaviour
             return;
         }
 
-        transform.Translate(移动_移动方向 * 移动_移动速度 * 临时值, Space.World);
+        transform.Translate(移动_移动方向 * 移动_移动速度 * 帧时间, Space.World);
         // Past a lane's length from its start the bullet has met nothing in reach: it is spent.
         if (Mathf.Abs(transform.position.x - 碰撞_碰撞箱上位置) > 20) { Destroy(gameObject); return; }
         更新_碰撞箱更新();
