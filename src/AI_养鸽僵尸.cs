@@ -42,7 +42,7 @@ public class AI_养鸽僵尸 : MonoBehaviour
         }
         // 动画
         Data_主属性.动画_当前动画 = "idle";
-        Data_主属性.Data_Ske.AnimationState.Event += new Spine.AnimationState.TrackEntryEventDelegate(响应_事件响应);
+        Data_主属性.Data_Ske.AnimationState.Event += 响应_事件响应;
         // 操作
         Update();
         // 状态

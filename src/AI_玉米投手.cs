@@ -42,7 +42,7 @@ public class AI_玉米投手 : MonoBehaviour
             Data_主属性.动画_当前动画 = "idle";
         }
         // 添加订阅
-        Data_主属性.Data_Ske.AnimationState.Event += new Spine.AnimationState.TrackEntryEventDelegate(响应_事件响应);
+        Data_主属性.Data_Ske.AnimationState.Event += 响应_事件响应;
         // Runs one update straight away so the chosen start animation is applied on the first
         // frame, before 状态_初始化 is set.
         Update();
@@ -430,7 +430,7 @@ public class AI_玉米投手 : MonoBehaviour
                     // Leads the target by its current speed along its facing, plus a quarter of
                     // its height. With direction -1, speed 2 and height 4, the aim point is 1
                     // unit before the target's x.
-                    提前量 = Data_主属性.判断_当前目标.移动_当前方向 * (Data_主属性.判断_当前目标.移动_当前速度 * 1f) + (Data_主属性.判断_当前目标.判断_高度 * 0.25f);
+                    提前量 = Data_主属性.判断_当前目标.移动_当前方向 * Data_主属性.判断_当前目标.移动_当前速度 + (Data_主属性.判断_当前目标.判断_高度 * 0.25f);
                     落点 = Data_主属性.判断_当前目标.transform.position.x + 提前量;
                     data.判断_当前目标 = Data_主属性.判断_当前目标;
                 }
@@ -444,7 +444,7 @@ public class AI_玉米投手 : MonoBehaviour
                 // Horizontal speed is proportional to the distance to the aim point. For example,
                 // a distance of 8 with a multiplier of 0.8 gives 6.4, so near and far throws take
                 // a similar time to land.
-                data.移动_移动速度 = Mathf.Abs(data.transform.position.x - 落点) * 1f * data.移动_速度倍率;
+                data.移动_移动速度 = Mathf.Abs(data.transform.position.x - 落点) * data.移动_速度倍率;
                 data.移动_前进方向 = Data_主属性.移动_当前方向;
                 data.碰撞_碰撞箱上位置 = transform.position.x;
                 data.更新_碰撞箱更新();

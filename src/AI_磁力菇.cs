@@ -63,7 +63,7 @@ public class AI_磁力菇 : MonoBehaviour
         {
             Data_主属性.动画_当前动画 = "idle";
         }
-        Data_主属性.Data_Ske.AnimationState.Event += new Spine.AnimationState.TrackEntryEventDelegate(响应_事件响应);
+        Data_主属性.Data_Ske.AnimationState.Event += 响应_事件响应;
         // Update is called once here so scale, sorting order and the first animation are applied
         // before the first rendered frame.
         Update();
